@@ -24,7 +24,7 @@ public class PickupAnimEnd : StateMachineBehaviour
 
         Transform stalfos = animator.transform.Find("CustomStalfos");
         stalfos.GetComponent<Animator>().enabled = true;
-        stalfos.GetComponent<CustomStalfosMovement>().enabled = true;
+        stalfos.GetComponent<StalfosMovement>().enabled = true;
         stalfos.parent = null;
         
         GameObject.Find("WeaponText").GetComponent<Text>().enabled = true;

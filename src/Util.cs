@@ -7,7 +7,7 @@ public class Util : MonoBehaviour
     /// </summary>
     public enum Direction
     {
-        Stop, Up, Down, Left, Right
+        Stop, Up, Down, Left, Right, NONE
     }
 
     public static Vector2 DirToVec(Util.Direction dir)

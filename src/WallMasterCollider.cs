@@ -1,5 +1,4 @@
 using UnityEngine;
-using static SoundHandlerScript;
 
 public class WallMasterCollider : MonoBehaviour, IDamageDealable, IStunnable
 {
