@@ -51,7 +51,7 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            foreach (var o in objects) MarkDestroyed(o);
+            foreach (var o in objects.ToList()) MarkDestroyed(o);
             objects.Clear();
             coroutines.Clear();
             invokes.Clear();
@@ -126,7 +126,7 @@ namespace UnityEngine
         {
             var name = pendingScene;
             pendingScene = null;
-            foreach (var o in objects) MarkDestroyed(o);
+            foreach (var o in objects.ToList()) MarkDestroyed(o);
             objects.Clear();
             coroutines.Clear();
             invokes.Clear();
@@ -208,8 +208,11 @@ namespace UnityEngine
             return c;
         }
 
+        /// <summary>Runs the coroutine to its next wait. A nested one that ends without waiting
+        /// lets its parent go on from the next frame.</summary>
         static void Step(Coroutine c)
         {
+            var startedNow = new HashSet<IEnumerator>();
             while (!c.done)
             {
                 if (c.stack.Count == 0)
@@ -223,13 +226,14 @@ namespace UnityEngine
                     return;
                 }
                 var top = c.stack.Peek();
+                c.resumeFrame = frame + 1;
+                c.resumeTime = 0;
                 if (!top.MoveNext())
                 {
                     c.stack.Pop();
+                    if (startedNow.Contains(top) && c.stack.Count > 0) return;
                     continue;
                 }
-                c.resumeFrame = frame + 1;
-                c.resumeTime = 0;
                 switch (top.Current)
                 {
                     case WaitForSeconds wait:
@@ -237,10 +241,10 @@ namespace UnityEngine
                         return;
                     case IEnumerator nested:
                         c.stack.Push(nested);
+                        startedNow.Add(nested);
                         continue;
                     case Coroutine other:
-                        if (other.done) continue;
-                        c.waitFor = other;
+                        if (!other.done) c.waitFor = other;
                         return;
                     default:
                         return;
