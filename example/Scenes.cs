@@ -13,7 +13,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Scenes
 {
-    public const int PlayerLayer = 8, ProjectileLayer = 9, BoomerangLayer = 10;
+    public const int PlayerLayer = 8, ProjectileLayer = 9, BoomerangLayer = 10, ProbeLayer = 11;
 
     /// <summary>The interface texts, in the order the example prints them.</summary>
     public static readonly List<Text> texts = new List<Text>();
@@ -27,6 +27,8 @@ public static class Scenes
         built.Clear();
         templateX = 0;
         Physics.IgnoreLayerCollision(PlayerLayer, ProjectileLayer);
+        Physics.IgnoreLayerCollision(ProbeLayer, ProjectileLayer);
+        Physics.IgnoreLayerCollision(ProbeLayer, BoomerangLayer);
         if (scene.name == "Custom") BuildCustom();
         else BuildMain();
         foreach (var component in built.SelectMany(o => o.GetComponents<Component>()))
@@ -364,8 +366,10 @@ public static class Scenes
         foreach (var side in new[] { Util.Direction.Up, Util.Direction.Down, Util.Direction.Left, Util.Direction.Right })
         {
             var offset = Util.DirToVec(side) * 0.8f;
-            Box(Obj("Probe" + side, x + offset.x, y + offset.y, prober.transform), true, 0.4f, 0.4f);
-            prober.transform.Find("Probe" + side).gameObject.AddComponent<ProbeChild>().direction = side;
+            var probe = Obj("Probe" + side, x + offset.x, y + offset.y, prober.transform);
+            probe.layer = ProbeLayer;
+            Box(probe, true, 0.4f, 0.4f);
+            probe.AddComponent<ProbeChild>().direction = side;
         }
         Box(go, false, 0.8f);
         Box(go, true);

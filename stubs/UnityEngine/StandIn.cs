@@ -357,13 +357,10 @@ namespace UnityEngine
                 }
             foreach (var pair in current)
             {
-                if (contacts.TryGetValue(pair.Key, out bool was) && was == pair.Value)
-                {
-                    Deliver(pair.Key, pair.Value, "Stay");
-                    continue;
-                }
-                if (contacts.ContainsKey(pair.Key)) Deliver(pair.Key, was, "Exit");
-                Deliver(pair.Key, pair.Value, "Enter");
+                bool known = contacts.TryGetValue(pair.Key, out bool was);
+                if (known && was != pair.Value) Deliver(pair.Key, was, "Exit");
+                if (!known || was != pair.Value) Deliver(pair.Key, pair.Value, "Enter");
+                Deliver(pair.Key, pair.Value, "Stay");
             }
             foreach (var pair in contacts)
                 if (!current.ContainsKey(pair.Key)) Deliver(pair.Key, pair.Value, "Exit");
