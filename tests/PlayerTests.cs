@@ -185,3 +185,160 @@ public class AltWeaponTests
         Assert.Equal(0, enemy.health);
     }
 }
+
+public class PickupAndInterfaceTests
+{
+    static void Touch(GameObject pickup)
+    {
+        Host.Find("Player").transform.position = pickup.transform.position;
+        StandIn.Frame();
+    }
+
+    static GameObject Pickup(string tag)
+    {
+        var pickup = new GameObject(tag) { tag = tag };
+        pickup.AddComponent<BoxCollider>().isTrigger = true;
+        return pickup;
+    }
+
+    [Fact]
+    public void EachPickupIsCountedOnceWithItsSoundAndRemoved()
+    {
+        Host.Load("Scene");
+        var inventory = Host.Find<Inventory>("Player");
+        var health = Host.Find<HealthManager>("Player");
+        foreach (var name in new[] { "Rupee", "Key", "Bomb", "Bow" }) Touch(Host.Find(name));
+        Assert.Equal((1, 1, 1), (inventory.rupee_count, inventory.KeyCount, inventory.bomb_count));
+        Assert.True(inventory.has_bomb && inventory.has_bow);
+        Assert.Equal(weapons.bomb, inventory.current_weapon);
+        Assert.Equal("Alt: Bombs(Z)", Host.Find<UnityEngine.UI.Text>("WeaponText").text);
+        Touch(Pickup("collectible_boomerang"));
+        Touch(Pickup("collectible_triforce"));
+        Assert.True(inventory.has_boomerang);
+
+        var heart = Pickup("collectible_heart");
+        Touch(heart);
+        Assert.Equal(5, health.health);
+        health.health = 3;
+        Touch(Pickup("collectible_heart"));
+        Assert.Equal(4, health.health);
+        StandIn.Frame();
+        Assert.False(heart);
+        foreach (var name in new[] { "Rupee", "Key", "Bomb", "Bow", "collectible_boomerang", "collectible_triforce", "collectible_heart" })
+            Assert.Null(Host.Find(name));
+        Assert.Equal(new[] { "rupee", "key", "bomb", "bow", "boomerang", "triforce", "heart", "heart" },
+            StandIn.Sounds.ConvertAll(s => s.Replace("_collection_sound_clip", "")));
+    }
+
+    [Fact]
+    public void InterfaceTextsFollowTheValuesAndSpaceSlidesThePanel()
+    {
+        Host.Load("Scene");
+        StandIn.Frame();
+        var inventory = Host.Find<Inventory>("Player");
+        inventory.rupee_count = 3;
+        inventory.KeyCount = 2;
+        inventory.bomb_count = 1;
+        Host.Find<HealthManager>("Player").health = 4;
+        Host.Find<DamageTaker>("Player").cheating = true;
+        StandIn.Frame();
+        Assert.Equal(new[] { "Rupees: 3", "Keys: 2", "Bombs: 1", "Health: 4", "Cheating", "Alt: None(Z)" },
+            Scenes.texts.ConvertAll(t => t.text));
+
+        var panel = Host.Find<RectTransform>("Panel");
+        Host.Tap(KeyCode.Space);
+        Assert.Equal(-27.2f, panel.anchoredPosition.x, 3);
+        StandIn.Run(1);
+        Assert.InRange(panel.anchoredPosition.x, -272, -271);
+        Host.Tap(KeyCode.Space);
+        StandIn.Run(1);
+        Assert.InRange(panel.anchoredPosition.x, -1, 0);
+    }
+}
+
+public class CheatAndDamageTests
+{
+    /// <summary>The layout's stalfos held still, its damage trigger touching the player.</summary>
+    static GameObject EnemyTouchingPlayer()
+    {
+        var stalfos = Host.Find("Stalfos");
+        stalfos.GetComponent<StalfosMovement>().moving = false;
+        stalfos.transform.position = new Vector3(40, 2, 0);
+        return stalfos;
+    }
+
+    [Fact]
+    public void KeyOneTogglesCheatingWhichIgnoresDamage()
+    {
+        Host.Load("Scene");
+        var inventory = Host.Find<Inventory>("Player");
+        var health = Host.Find<HealthManager>("Player");
+        Host.Tap(KeyCode.Alpha1);
+        Assert.Equal("Cheating", Host.Find<UnityEngine.UI.Text>("CheatText").text);
+        Assert.Equal((114514, 114514, 114514, 114514f), (inventory.rupee_count, inventory.KeyCount, inventory.bomb_count, health.health));
+        Assert.True(inventory.has_bomb && inventory.has_alt_weapon);
+        EnemyTouchingPlayer();
+        StandIn.Run(0.5f);
+        Assert.Equal(114514, health.health);
+
+        Host.Tap(KeyCode.Alpha1);
+        Assert.Equal("Not Cheating", Host.Find<UnityEngine.UI.Text>("CheatText").text);
+        Assert.Equal(5, health.health);
+        Assert.Equal(114514, inventory.rupee_count);
+    }
+
+    [Fact]
+    public void AnEnemyTouchHurtsKnocksBackAlongOneAxisStunsAndLeavesThePlayerInvincible()
+    {
+        Host.Load("Scene");
+        var player = Host.Find("Player");
+        var health = player.GetComponent<HealthManager>();
+        EnemyTouchingPlayer();
+        StandIn.Run(0.05f);
+        Assert.Equal(4, health.health);
+        Assert.Contains("take_damage_sound_clip", StandIn.Sounds);
+        var velocity = player.GetComponent<Rigidbody>().velocity;
+        Assert.True(velocity.x < 0 && velocity.y == 0);
+
+        Host.Hold(KeyCode.RightArrow, 0.5f);
+        Assert.True(player.transform.position.x < 39);
+        player.transform.position = new Vector3(39.5f, 2, 0);
+        StandIn.Frame();
+        Assert.Equal(4, health.health);
+        StandIn.Run(1);
+        Host.Hold(KeyCode.RightArrow, 0.2f);
+        Assert.True(player.GetComponent<Rigidbody>().velocity.x > 0);
+    }
+
+    [Fact]
+    public void ThePlayersDeathLoadsTheSceneAgain()
+    {
+        Host.Load("Scene");
+        var player = Host.Find("Player");
+        player.GetComponent<HealthManager>().health = 1;
+        player.GetComponent<Inventory>().rupee_count = 7;
+        EnemyTouchingPlayer();
+        StandIn.Run(0.1f);
+        Assert.False(player);
+        Assert.Equal(5, Host.Find<HealthManager>("Player").health);
+        Assert.Equal(0, Host.Find<Inventory>("Player").rupee_count);
+    }
+
+    [Fact]
+    public void AnEnemysDeathPlaysItsSoundMayDropAnItemAndLeavesTheDeathAnimation()
+    {
+        Host.Load("Scene");
+        var enemy = Host.Find("Stalfos");
+        enemy.GetComponent<StalfosMovement>().moving = false;
+        enemy.transform.position = new Vector3(41, 2, 0);
+        enemy.GetComponent<HealthManager>().health = 1;
+        Host.Tap(KeyCode.X);
+        StandIn.Run(0.05f);
+        Assert.False(enemy);
+        Assert.Contains("enemy_destroy_sound_clip", StandIn.Sounds);
+        Assert.InRange(System.Array.FindAll(new[] { "RupeePrefab(Clone)", "HeartPrefab(Clone)", "BombPrefab(Clone)" }, n => Host.Find(n) != null).Length, 0, 1);
+        Assert.NotNull(Host.Find("DeathAnim(Clone)"));
+        StandIn.Run(0.5f);
+        Assert.Null(Host.Find("DeathAnim(Clone)"));
+    }
+}
