@@ -31,7 +31,14 @@ public static class Scenes
         Physics.IgnoreLayerCollision(ProbeLayer, BoomerangLayer);
         if (scene.name == "Custom") BuildCustom();
         else BuildMain();
-        foreach (var component in built.SelectMany(o => o.GetComponents<Component>()))
+        built.ForEach(Placeholders);
+    }
+
+    /// <summary>Gives each empty sound or sprite field of the object's scripts a blank placeholder
+    /// named after the field.</summary>
+    public static void Placeholders(GameObject go)
+    {
+        foreach (var component in go.GetComponents<Component>())
             for (var type = component.GetType(); type != typeof(Component); type = type.BaseType)
                 foreach (var field in type.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                     if ((field.IsPublic || field.IsDefined(typeof(SerializeField))) && field.GetValue(component) == null)

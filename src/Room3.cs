@@ -25,7 +25,7 @@ public class Room3 : MonoBehaviour
 
     void Start() 
     {
-        player = GameObject.Find("CustomPlayer").GetComponent<Inventory>();
+        player = GameObject.Find("CustomPlayer")?.GetComponent<Inventory>();
         if (player == null)
         {
             player = GameObject.Find("Player").GetComponent<Inventory>();

@@ -21,7 +21,7 @@ public class Room4 : MonoBehaviour
 
     void Start() 
     {
-        player = GameObject.Find("CustomPlayer").GetComponent<Inventory>();
+        player = GameObject.Find("CustomPlayer")?.GetComponent<Inventory>();
         if (player == null)
         {
             player = GameObject.Find("Player").GetComponent<Inventory>();

@@ -30,3 +30,23 @@ static class Host
         StandIn.Release(key);
     }
 }
+
+static class Scripts
+{
+    /// <summary>Sets a serialized private field, as the engine's scene file would.</summary>
+    public static void Set(object target, string field, object value) =>
+        target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(target, value);
+
+    /// <summary>Holds keys frame by frame until the player's collider turns into a trigger (a door
+    /// slide has begun) and then back; gives the player's x and y at the two ends.</summary>
+    public static (Vector3 from, Vector3 to) Slide(GameObject player, KeyCode key)
+    {
+        var collider = player.GetComponent<Collider>();
+        StandIn.Hold(key);
+        for (int i = 0; i < 120 && !collider.isTrigger; i++) StandIn.Frame();
+        StandIn.Release(key);
+        var from = player.transform.position;
+        for (int i = 0; i < 120 && collider.isTrigger; i++) StandIn.Frame();
+        return (from, player.transform.position);
+    }
+}
