@@ -136,13 +136,13 @@ public static class Scenes
         Pickup("Key", "key", 36, 3);
         Pickup("Bomb", "collectible_bomb", 37, 3);
         Pickup("Bow", "collectible_bow", 43, 3);
-        Stalfos("Stalfos", 44, 7).AddComponent<StalfosDestroyer>();
+        Walker<StalfosMovement>("Stalfos", 44, 7).AddComponent<StalfosDestroyer>();
         Box(Obj("Tile_DOOR_EAST", 47, 5, room.transform), true);
 
         // The next room spawns a stalfos on entry and drops a key once it is down.
         var next = Obj("Room10", 48, 0);
         var room10 = next.AddComponent<Room10>();
-        var spawn = Stalfos("StalfosPrefab", 0, -30);
+        var spawn = Walker<StalfosMovement>("StalfosPrefab", 0, -30);
         spawn.AddComponent<StalfosDestroyer>();
         spawn.SetActive(false);
         var heldKey = Pickup("KeyPrefabHeld", "key", 0, -32);
@@ -229,7 +229,7 @@ public static class Scenes
         Anim(cutscene, Controller("start", 1f, new PickupAnimEnd()));
         cutscene.SetActive(false);
         pickup.AddComponent<BoomerangPickedUp>().pickupAnimationPrefab = cutscene;
-        Stalfos("CustomStalfos", 11, 7).AddComponent<CustomStalfosDestroyer>();
+        Walker<StalfosMovement>("CustomStalfos", 11, 7).AddComponent<CustomStalfosDestroyer>();
 
         // Room 5, x 16 to 31: the arena of four targets.
         var room5 = Obj("Room5", 16, 0);
@@ -274,11 +274,12 @@ public static class Scenes
 
     static GameObject Template(string name, string tag = null) => Obj(name, templateX += 3, -20, tag: tag);
 
-    static BoxCollider Box(GameObject go, bool trigger, float width = 1, float height = 1)
+    /// <summary>A box collider, square unless a height is given.</summary>
+    static BoxCollider Box(GameObject go, bool trigger, float width = 1, float height = 0)
     {
         var box = go.AddComponent<BoxCollider>();
         box.isTrigger = trigger;
-        box.size = new Vector3(width, height, 1);
+        box.size = new Vector3(width, height == 0 ? width : height, 1);
         return box;
     }
 
@@ -362,9 +363,9 @@ public static class Scenes
         go.AddComponent<DamageTaker>();
     }
 
-    /// <summary>A grid-walking stalfos with its probes, damage trigger and health; the caller adds
-    /// its destroyer.</summary>
-    static GameObject Stalfos(string name, float x, float y)
+    /// <summary>A grid-walking enemy with its probes, damage trigger, health and the given movement;
+    /// the caller adds its destroyer.</summary>
+    public static GameObject Walker<T>(string name, float x, float y) where T : Component, new()
     {
         var go = Obj(name, x, y, tag: "enemy");
         Body(go);
@@ -375,7 +376,7 @@ public static class Scenes
             var offset = Util.DirToVec(side) * 0.8f;
             var probe = Obj("Probe" + side, x + offset.x, y + offset.y, prober.transform);
             probe.layer = ProbeLayer;
-            Box(probe, true, 0.4f, 0.4f);
+            Box(probe, true, 0.4f);
             probe.AddComponent<ProbeChild>().direction = side;
         }
         Box(go, false, 0.8f);
@@ -383,7 +384,7 @@ public static class Scenes
         go.AddComponent<DamageStunTrigger>().target_tag = "player";
         Anim(go, new RuntimeAnimatorController());
         go.AddComponent<GridMover>();
-        go.AddComponent<StalfosMovement>();
+        go.AddComponent<T>();
         Health(go, 2);
         return go;
     }

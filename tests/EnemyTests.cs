@@ -1,0 +1,157 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class GridWandererTests
+{
+    public GridWandererTests() => StandIn.Reset();
+
+    static void Wall(float x, float y, float width, float height)
+    {
+        var wall = new GameObject("Wall");
+        wall.transform.position = new Vector3(x, y, 0);
+        wall.AddComponent<BoxCollider>().size = new Vector3(width, height, 1);
+    }
+
+    /// <summary>Runs frame by frame, keeping the object's position after each.</summary>
+    static List<Vector3> Track(GameObject go, float seconds)
+    {
+        var path = new List<Vector3>();
+        for (int i = 0; i < seconds * 60; i++)
+        {
+            StandIn.Frame();
+            path.Add(go.transform.position);
+        }
+        return path;
+    }
+
+    static bool OnTile(Vector3 p) => Mathf.Abs(p.x - Mathf.Round(p.x)) < 0.05f && Mathf.Abs(p.y - Mathf.Round(p.y)) < 0.05f;
+
+    [Fact]
+    public void GridMoverStepsOneTileOrHalfATileAndStops()
+    {
+        Host.Load("Scene");
+        var mover = Host.Find<GridMover>("Stalfos");
+        mover.GetComponent<StalfosMovement>().moving = false;
+        StandIn.Run(0.5f);
+        var start = mover.transform.position;
+        mover.StartCoroutine(mover.Move(Util.Direction.Left));
+        StandIn.Run(0.5f);
+        Assert.InRange((mover.transform.position - (start + new Vector3(-1, 0, 0))).magnitude, 0, 0.05f);
+        Assert.Equal(Vector3.zero, mover.GetComponent<Rigidbody>().velocity);
+        mover.half_grid = true;
+        mover.StartCoroutine(mover.Move(Util.Direction.Down));
+        StandIn.Run(0.5f);
+        Assert.InRange((mover.transform.position - (start + new Vector3(-1, -0.5f, 0))).magnitude, 0, 0.05f);
+    }
+
+    [Fact]
+    public void AStalfosWalledInOnThreeSidesWalksOnlyTheOpenWay()
+    {
+        Host.Load("Scene");
+        var stalfos = Host.Find("Stalfos");
+        stalfos.transform.position = new Vector3(34, 9, 0);
+        Wall(33, 7, 1, 5);
+        Wall(35, 7, 1, 5);
+        StandIn.Frame();
+        StandIn.Frame();
+        var prober = stalfos.transform.GetChild(0).GetComponent<Prober>();
+        Assert.True(prober.north_blocked && prober.west_blocked && prober.east_blocked);
+        Assert.False(prober.south_blocked);
+        var path = Track(stalfos, 1);
+        Assert.All(path, p => Assert.Equal(34, p.x, 2));
+        Assert.True(path.Last().y < 8.1f);
+    }
+
+    [Fact]
+    public void AFreeStalfosWalksTileToTileAndNowAndThenPauses()
+    {
+        Host.Load("Scene");
+        Random.InitState(3);
+        var stalfos = Host.Find("Stalfos");
+        stalfos.transform.position = new Vector3(40, 6, 0);
+        Host.Find("Player").transform.position = new Vector3(33, 1, 0);
+        var path = Track(stalfos, 12);
+        var still = path.Zip(path.Skip(1), (a, b) => a == b).ToList();
+        int longest = 0, run = 0;
+        foreach (var s in still) longest = System.Math.Max(longest, run = s ? run + 1 : 0);
+        Assert.True(longest >= stalfos.GetComponent<StalfosMovement>().stop_time * 60 - 2);
+        Assert.All(path.Where((p, i) => i > 0 && i < still.Count && still[i]), p => Assert.True(OnTile(p)));
+        Assert.True(path.Select(p => (Mathf.Round(p.x), Mathf.Round(p.y))).Distinct().Count() > 5);
+    }
+
+    [Fact]
+    public void AKnockedBackStalfosMovesByTheImpulseThenWalksOnFromTheNearestTile()
+    {
+        Host.Load("Scene");
+        var stalfos = Host.Find("Stalfos");
+        stalfos.transform.position = new Vector3(40, 6, 0);
+        var mover = stalfos.GetComponent<GridMover>();
+        StandIn.Run(0.3f);
+        var before = stalfos.transform.position;
+        mover.StunStart(new Vector2(0, 4));
+        StandIn.Run(0.3f);
+        Assert.Equal(before.y + 1.2f, stalfos.transform.position.y, 1);
+        mover.StunStop();
+        var path = Track(stalfos, 1);
+        Assert.Contains(path, OnTile);
+    }
+
+    [Fact]
+    public void AGelPausesAfterEachStep()
+    {
+        Host.Load("Scene");
+        var gel = Scenes.Walker<GelMovement>("Gel", 40, 6);
+        gel.GetComponent<GelMovement>().stop_time = 0.5f;
+        var path = Track(gel, 3);
+        var steps = path.Zip(path.Skip(1), (a, b) => a != b).ToList();
+        int moves = steps.Zip(steps.Skip(1), (a, b) => !a && b).Count(started => started);
+        Assert.InRange(moves, 3, 5);
+        Assert.All(path.Where((p, i) => i > 0 && i < steps.Count && !steps[i] && !steps[i - 1]), p => Assert.True(OnTile(p)));
+    }
+
+    [Fact]
+    public void AGoriyaThrowsItsBoomerangWaitsForItAndTakesItAlongWhenItDies()
+    {
+        Host.Load("Scene");
+        Random.InitState(1);
+        var template = new GameObject("GoriyaBoomerang");
+        template.transform.position = new Vector3(0, -60, 0);
+        template.layer = Scenes.BoomerangLayer;
+        template.AddComponent<Rigidbody>();
+        template.AddComponent<BoxCollider>().isTrigger = true;
+        template.AddComponent<ProjectileInitiator>().speed = 6;
+        template.AddComponent<BoomerangFlyer>();
+        template.AddComponent<BoomerangCollisionHandler>().target_tag = "player";
+        template.AddComponent<BoomerangDestroyer>();
+        var goriya = Scenes.Walker<GoriyaMovement>("Goriya", 40, 6);
+        goriya.AddComponent<DirectionRecorder>();
+        goriya.AddComponent<GoriyaDestroyer>();
+        Scenes.Placeholders(goriya);
+        Host.Find("Player").transform.position = new Vector3(33, 1, 0);
+        var movement = goriya.GetComponent<GoriyaMovement>();
+
+        for (int i = 0; i < 600 && !movement.boomerang_thrown; i++) StandIn.Frame();
+        StandIn.Frame();
+        var boomerang = Host.Find("GoriyaBoomerang(Clone)");
+        var facing = goriya.GetComponent<DirectionRecorder>();
+        Assert.Equal(new Vector3(facing.h_axis, facing.v_axis, 0), boomerang.GetComponent<Rigidbody>().velocity.normalized);
+        var held = goriya.transform.position;
+        for (int i = 0; i < 600 && movement.boomerang_thrown; i++)
+        {
+            Assert.Equal(held, goriya.transform.position);
+            StandIn.Frame();
+        }
+        Assert.False(boomerang);
+        var path = Track(goriya, 1);
+        Assert.NotEqual(held, path.Last());
+
+        for (int i = 0; i < 1200 && !movement.boomerang_thrown; i++) StandIn.Frame();
+        boomerang = Host.Find("GoriyaBoomerang(Clone)");
+        goriya.GetComponent<HealthManager>().AlterHealth(-10);
+        StandIn.Frame();
+        Assert.False(goriya);
+        Assert.False(boomerang);
+    }
+}
