@@ -155,3 +155,140 @@ public class GridWandererTests
         Assert.False(boomerang);
     }
 }
+
+public class WallMasterAndBladeTests
+{
+    public WallMasterAndBladeTests() => StandIn.Reset();
+
+    /// <summary>The counter, the WallMaster template (its hand a child) and probers of the given
+    /// indexes around the player's start.</summary>
+    static WallMasterCounter WallMasters(params int[] indexes)
+    {
+        Host.Load("Scene");
+        var counter = new GameObject("WallMasterCounter").AddComponent<WallMasterCounter>();
+        var template = new GameObject("WallMaster");
+        template.transform.position = new Vector3(0, -60, 0);
+        var states = new RuntimeAnimatorController();
+        states.AddState("topbottom", 3, new RecycleWallmaster());
+        states.AddState("bottomtop", 3, new RecycleWallmaster());
+        template.AddComponent<Animator>().runtimeAnimatorController = states;
+        template.AddComponent<Rigidbody>().isKinematic = true;
+        template.AddComponent<WallMasterController>();
+        var hand = new GameObject("Hand") { tag = "enemy" };
+        hand.transform.parent = template.transform;
+        hand.transform.localPosition = Vector3.zero;
+        hand.AddComponent<BoxCollider>().isTrigger = true;
+        hand.AddComponent<WallMasterCollider>();
+        hand.AddComponent<HealthManager>().health = 2;
+        hand.AddComponent<DamageTaker>();
+        hand.AddComponent<WallMasterDestroyer>();
+        foreach (var index in indexes)
+        {
+            var prober = new GameObject("WallMasterProber");
+            prober.transform.position = new Vector3(39.5f - index, 2, 0);
+            prober.AddComponent<BoxCollider>().isTrigger = true;
+            prober.AddComponent<WallMasterProber>().index = index;
+        }
+        return counter;
+    }
+
+    static GameObject[] Clones() => GameObject.FindGameObjectsWithTag("Untagged").Where(o => o.name == "WallMaster(Clone)").ToArray();
+
+    [Fact]
+    public void WallMastersComeOnePerIntervalWhileThePoolLastsAndGiveTheirSlotBackAtTheirStateEnd()
+    {
+        var counter = WallMasters(0, 2);
+        counter.remaining_wallMasters = 2;
+        StandIn.Run(1.05f);
+        Assert.Single(Clones());
+        Assert.Equal(new Vector3(68, 42, 0), Clones()[0].transform.position);
+        Host.Find("Player").transform.position = new Vector3(37.5f, 2, 0);
+        StandIn.Run(0.5f);
+        Assert.Single(Clones());
+        StandIn.Run(0.6f);
+        Assert.Equal(new[] { new Vector3(68, 42, 0), new Vector3(68, 34, 0) }, Clones().Select(c => c.transform.position));
+        Assert.Equal(new[] { true, false }, Clones().Select(c => c.GetComponent<WallMasterController>().topBottom));
+        Assert.Equal(0, counter.remaining_wallMasters);
+        Host.Find("Player").transform.position = new Vector3(33, 1, 0);
+        StandIn.Run(1.5f);
+        Assert.Equal(2, Clones().Length);
+        StandIn.Run(0.5f);
+        Assert.Single(Clones());
+        Assert.Equal(1, counter.remaining_wallMasters);
+        StandIn.Run(1.5f);
+        Assert.Empty(Clones());
+        Assert.Equal(2, counter.remaining_wallMasters);
+    }
+
+    [Fact]
+    public void AWallMastersTouchSendsANonCheatingPlayerBackToTheStart()
+    {
+        WallMasters(0);
+        var player = Host.Find("Player");
+        StandIn.Run(1.1f);
+        player.GetComponent<DamageTaker>().cheating = true;
+        player.transform.position = new Vector3(68, 42, 0);
+        StandIn.Frame();
+        Assert.Equal(new Vector3(68, 42, 0), player.transform.position);
+        player.transform.position = new Vector3(71, 42, 0);
+        StandIn.Frame();
+        player.GetComponent<DamageTaker>().cheating = false;
+        player.transform.position = new Vector3(68, 42, 0);
+        StandIn.Frame();
+        Assert.Equal(new Vector3(39.5f, 1, 0), player.transform.position);
+        Assert.Equal(new Vector3(39.52f, 6.56f, -10), Host.Find("Main Camera").transform.position);
+    }
+
+    [Fact]
+    public void AStunPausesAWallMasterAndItsDeathLeavesTheDeathAnimation()
+    {
+        WallMasters(0);
+        StandIn.Run(1.1f);
+        var wallMaster = Clones()[0];
+        var animator = wallMaster.GetComponent<Animator>();
+        var hand = wallMaster.transform.Find("Hand").GetComponent<DamageTaker>();
+        hand.StartTryingTakingDamage(1, Vector2.zero);
+        StandIn.Frame();
+        Assert.Equal(0, animator.speed);
+        StandIn.Run(hand.stun_time + 0.1f);
+        Assert.Equal(1, animator.speed);
+        StandIn.Run(hand.invincible_time);
+        hand.StartTryingTakingDamage(1, Vector2.zero);
+        StandIn.Frame();
+        Assert.False(wallMaster);
+        Assert.NotNull(Host.Find("DeathAnim(Clone)"));
+    }
+
+    [Fact]
+    public void ABladeTrapClampsOnceATimeAndItsAnimationSwitchesTheBladesDamage()
+    {
+        Host.Load("Scene");
+        var trap = new GameObject("BladeTrap");
+        trap.transform.position = new Vector3(44, 2, 0);
+        var states = new RuntimeAnimatorController();
+        states.AddState("clamp_left", 1, new ResetAnimation()).events.AddRange(new[] { (0.2f, "DamageDisableStart"), (0.8f, "DamageDisableEnd") });
+        trap.AddComponent<Animator>().runtimeAnimatorController = states;
+        var playState = trap.AddComponent<AnimPlayState>();
+        trap.AddComponent<BladeTrapController>();
+        var blade = trap.AddComponent<DamageStunTrigger>();
+        trap.AddComponent<DamageDisabler>();
+        var sensor = new GameObject("Sensor");
+        sensor.transform.parent = trap.transform;
+        sensor.transform.position = new Vector3(41, 2, 0);
+        sensor.AddComponent<BoxCollider>().isTrigger = true;
+        sensor.AddComponent<BladeColliderController>().position = "left";
+
+        Host.Hold(KeyCode.RightArrow, 0.2f);
+        Assert.True(playState.is_playing);
+        StandIn.Run(0.2f);
+        Assert.False(blade.enabled);
+        Host.Hold(KeyCode.LeftArrow, 0.3f);
+        StandIn.Run(0.3f);
+        Assert.True(blade.enabled);
+        Assert.True(playState.is_playing);
+        StandIn.Run(0.3f);
+        Assert.False(playState.is_playing);
+        Host.Hold(KeyCode.RightArrow, 0.3f);
+        Assert.True(playState.is_playing);
+    }
+}
