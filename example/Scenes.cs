@@ -337,7 +337,6 @@ public static class Scenes
     static GameObject Bullet(string name)
     {
         var go = Template(name, "bullet");
-        go.layer = ProjectileLayer;
         Body(go);
         Box(go, true, 0.3f);
         go.AddComponent<BulletDestoyer>();

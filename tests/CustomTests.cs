@@ -113,3 +113,154 @@ public class CustomBoomerangTests
         AssertPull(boomerang, flyer.stable_quadratic_force, flyer.stable_linear_force, flyer.stable_constant_force, flyer.stable_drag);
     }
 }
+
+public class CutsceneTests
+{
+    public CutsceneTests() => StandIn.Reset();
+
+    [Fact]
+    public void ThePickupCutsceneHoldsPlayerAndStalfosUnlocksTheThrowAndRestoresControl()
+    {
+        Host.Load("Custom");
+        var player = Host.Find("CustomPlayer");
+        var stalfos = Host.Find("CustomStalfos");
+        var pickup = Host.Find("BoomerangPickup");
+        player.transform.position = new Vector3(8, 4, 0);
+        Host.Hold(KeyCode.UpArrow, 0.3f);
+        var cutscene = Host.Find("PickupAnim(Clone)");
+        Assert.False(pickup);
+        Assert.Equal(cutscene.transform, player.transform.parent);
+        Assert.Equal(cutscene.transform, stalfos.transform.parent);
+        Assert.True(player.GetComponent<Inventory>().stunning);
+        Assert.False(player.GetComponent<Animator>().enabled || stalfos.GetComponent<Animator>().enabled || stalfos.GetComponent<StalfosMovement>().enabled);
+        Assert.True(Host.Find<Image>("Stop").enabled);
+
+        StandIn.Run(1.2f);
+        Assert.False(cutscene);
+        Assert.Null(player.transform.parent);
+        Assert.Null(stalfos.transform.parent);
+        Assert.True(player.GetComponent<Animator>().enabled && stalfos.GetComponent<Animator>().enabled && stalfos.GetComponent<StalfosMovement>().enabled);
+        Assert.Equal(-1, player.GetComponent<Animator>().GetFloat("v_axis"));
+        Assert.True(Host.Find<Text>("WeaponText").enabled && Host.Find<Image>("BoomerangImage").enabled);
+        Assert.False(Host.Find<Image>("Stop").enabled);
+        var before = player.transform.position;
+        Host.Hold(KeyCode.LeftArrow, 0.2f);
+        Assert.True(player.transform.position.x < before.x);
+        Host.Tap(KeyCode.Z);
+        StandIn.Run(0.2f);
+        Assert.NotNull(Host.Find("CustomBoomerang(Clone)"));
+    }
+
+    [Fact]
+    public void TheThiefCutsceneTakesThePlayerPlaysItsSoundsAndGivesItBack()
+    {
+        Host.Load("Custom");
+        var player = Host.Find("CustomPlayer");
+        var thief = new GameObject("ThiefAnim");
+        thief.transform.position = new Vector3(6, 6, 0);
+        var states = new RuntimeAnimatorController();
+        states.AddState("start", 1, new ThiefAnimEnd()).events.AddRange(new[] { (0.2f, "PlayBungee"), (0.5f, "PlayCling"), (0.8f, "PlaySieist") });
+        thief.AddComponent<Animator>().runtimeAnimatorController = states;
+        thief.AddComponent<ThiefAnimPlayer>();
+        new GameObject("CustomPlayer").transform.parent = thief.transform;
+        Scenes.Placeholders(thief);
+
+        Host.Hold(KeyCode.RightArrow, 0.5f);
+        Assert.Equal(new Vector3(3, 2, 0), player.transform.position);
+        StandIn.Run(0.55f);
+        Assert.Equal(thief.transform, player.transform.parent);
+        Assert.False(player.GetComponent<Animator>().enabled);
+        StandIn.Run(1);
+        Assert.Equal(new[] { "bungee", "cling", "sieist" }, StandIn.Sounds);
+        Assert.False(thief);
+        Assert.Null(player.transform.parent);
+        Assert.True(player.GetComponent<Animator>().enabled);
+        Assert.False(Host.Find<Image>("Stop").enabled);
+        Host.Hold(KeyCode.RightArrow, 0.5f);
+        Assert.True(player.transform.position.x > 4);
+    }
+}
+
+public class ArenaTests
+{
+    public ArenaTests() => StandIn.Reset();
+
+    static GameObject[] Named(string name) => GameObject.FindGameObjectsWithTag("Untagged").Concat(GameObject.FindGameObjectsWithTag("enemy"))
+        .Concat(GameObject.FindGameObjectsWithTag("bullet")).Where(o => o.name == name).ToArray();
+
+    /// <summary>CustomPlayer walks into room 5's door trigger.</summary>
+    static GameObject EnterRoom5()
+    {
+        Host.Load("Custom");
+        var player = Host.Find("CustomPlayer");
+        player.transform.position = new Vector3(17, 5, 0);
+        Host.Hold(KeyCode.RightArrow, 0.1f);
+        return player;
+    }
+
+    [Fact]
+    public void Room5BringsWildModeTheUpstairsCutsceneWallsAndFourShootingTargetsThatLeaveAKey()
+    {
+        var player = EnterRoom5();
+        Assert.True(Host.Find<Image>("WildImage").enabled && Host.Find<Text>("WildText").enabled);
+        Assert.True(player.GetComponent<Inventory>().stunning);
+        StandIn.Run(2.5f);
+        Assert.Equal(new Vector3(23.5f, 5, -10), Host.Find("Main Camera").transform.position);
+        Assert.True(Host.Find<Text>("WildMode").enabled);
+        Assert.Equal(Host.Find("UpstairsAnim(Clone)").transform, player.transform.parent);
+        Assert.NotNull(Host.Find("Room5Walls(Clone)"));
+        StandIn.Run(1.1f);
+        Assert.Null(player.transform.parent);
+        Assert.False(player.GetComponent<Inventory>().stunning);
+        Assert.Null(Host.Find("UpstairsAnim(Clone)"));
+        StandIn.Run(1);
+        var targets = Named("Target(Clone)");
+        Assert.Equal(4, targets.Length);
+
+        StandIn.Run(4);
+        Assert.Equal(4, Named("TargetBullet(Clone)").Length);
+        var bullet = Named("TargetBullet(Clone)").OrderBy(b => (b.transform.position - player.transform.position).magnitude).First();
+        for (int i = 0; i < 180 && bullet; i++) StandIn.Frame();
+        Assert.False(bullet);
+        Assert.NotEmpty(Named("Explosion(Clone)"));
+
+        foreach (var target in targets)
+        {
+            Assert.NotNull(Host.Find("Room5Walls(Clone)"));
+            target.GetComponent<HealthManager>().AlterHealth(-1);
+            StandIn.Frame();
+            Assert.False(target);
+        }
+        Assert.Equal((Vector2)targets.Last().transform.position, (Vector2)Host.Find("KeyPrefab(Clone)").transform.position);
+        StandIn.Frame();
+        Assert.Null(Host.Find("Room5Walls(Clone)"));
+        Assert.Empty(Named("TargetBullet(Clone)"));
+    }
+
+    [Fact]
+    public void APlayersDeathInRoom5RestoresHealthAndStartsAgainWithFourTargets()
+    {
+        var player = EnterRoom5();
+        StandIn.Run(4.6f);
+        Named("Target(Clone)")[0].GetComponent<HealthManager>().AlterHealth(-1);
+        StandIn.Frame();
+        player.GetComponent<HealthManager>().AlterHealth(-100);
+        StandIn.Frame();
+        Assert.Equal(10, player.GetComponent<HealthManager>().health);
+        Assert.Empty(Named("Target(Clone)"));
+        StandIn.Run(2.1f);
+        Assert.Equal(4, Named("Target(Clone)").Length);
+    }
+
+    [Fact]
+    public void TargetBulletsAreGoneAfterTenSeconds()
+    {
+        var player = EnterRoom5();
+        StandIn.Run(8.6f);
+        player.transform.position = new Vector3(22, 20, 0);
+        var bullets = Named("TargetBullet(Clone)");
+        Assert.NotEmpty(bullets);
+        StandIn.Run(10);
+        Assert.All(bullets, b => Assert.False(b));
+    }
+}
