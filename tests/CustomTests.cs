@@ -264,3 +264,169 @@ public class ArenaTests
         Assert.All(bullets, b => Assert.False(b));
     }
 }
+
+public class BossAndEndTests
+{
+    public BossAndEndTests() => StandIn.Reset();
+
+    /// <summary>CustomPlayer walks into room 6's trigger; gives the player.</summary>
+    static GameObject EnterRoom6()
+    {
+        Host.Load("Custom");
+        var player = Host.Find("CustomPlayer");
+        player.transform.position = new Vector3(33.5f, 5, 0);
+        StandIn.Frame();
+        StandIn.Frame();
+        return player;
+    }
+
+    [Fact]
+    public void Room6BringsTheDoorTheColumnAndTheBossWhoseBulletsHomeAndWhoseDeathLeavesTheTriforce()
+    {
+        var player = EnterRoom6();
+        var health = player.GetComponent<HealthManager>();
+        Assert.Null(Host.Find("Room6Door"));
+        Assert.Equal((200f, 200f), (health.max_health, health.health));
+        Assert.Equal("200", Host.Find<Text>("HealthText").text);
+        Assert.Equal(new Vector3(32, 5, 0), Host.Find("LeftDoor(Clone)").transform.position);
+        Assert.Null(Host.Find("WallColumn(Clone)"));
+        StandIn.Run(0.2f);
+        Assert.Equal(new Vector3(40, 5, 0), Host.Find("WallColumn(Clone)").transform.position);
+        StandIn.Run(2);
+        var boss = Host.Find("CustomAqua(Clone)");
+        Assert.Equal(new Vector3(44, 5, 0), boss.transform.position);
+        StandIn.Frame();
+        var bullet = Host.Find("Bullet(Clone)");
+        var shot = bullet.GetComponent<Rigidbody>().velocity;
+        var straight = (player.transform.position - boss.transform.position).normalized;
+        Assert.InRange(System.Math.Acos(straight.x * shot.normalized.x + straight.y * shot.normalized.y) * 180 / System.Math.PI, 0, 60.01);
+        StandIn.Run(boss.GetComponent<AquaShooter>().shoot_interval);
+        Assert.Equal(2, GameObject.FindGameObjectsWithTag("bullet").Count(b => b.name == "Bullet(Clone)"));
+        bullet.transform.position = player.transform.position + new Vector3(1.5f, 0, 0);
+        bullet.GetComponent<Rigidbody>().velocity = new Vector3(0, 4, 0);
+        StandIn.Frame();
+        Assert.Equal(-1, bullet.GetComponent<Rigidbody>().velocity.normalized.x, 2);
+
+        var shield = new GameObject("Shield");
+        shield.transform.position = new Vector3(38, 5, 0);
+        shield.AddComponent<BoxCollider>().isTrigger = true;
+        shield.AddComponent<ShieldCollider>();
+        var next = GameObject.FindGameObjectsWithTag("bullet").Last(b => b.name == "Bullet(Clone)");
+        next.transform.position = new Vector3(38, 5, 0);
+        StandIn.Frame();
+        Assert.False(next);
+
+        boss.GetComponent<HealthManager>().AlterHealth(-100);
+        StandIn.Frame();
+        Assert.False(boss);
+        Assert.Null(Host.Find("WallColumn(Clone)"));
+        Assert.Equal(boss.transform.GetChild(0).position, Host.Find("CustomTriforce(Clone)").transform.position);
+        Assert.NotNull(Host.Find("Explosion(Clone)"));
+        Assert.Contains(StandIn.Sounds, s => s.StartsWith("explosion"));
+    }
+
+    [Fact]
+    public void APlayersDeathInRoom6RestoresHealthAndBringsBackTheBossAndTheColumn()
+    {
+        var player = EnterRoom6();
+        StandIn.Run(2.3f);
+        var boss = Host.Find("CustomAqua(Clone)");
+        player.GetComponent<HealthManager>().AlterHealth(-300);
+        StandIn.Frame();
+        Assert.Equal(200, player.GetComponent<HealthManager>().health);
+        Assert.False(boss);
+        StandIn.Run(2.3f);
+        Assert.NotNull(Host.Find("CustomAqua(Clone)"));
+        Assert.NotNull(Host.Find("WallColumn(Clone)"));
+        Assert.Single(GameObject.FindGameObjectsWithTag("Untagged"), o => o.name == "LeftDoor(Clone)");
+    }
+}
+
+public class CustomRoomAndEndTests
+{
+    public CustomRoomAndEndTests() => StandIn.Reset();
+
+    [Fact]
+    public void ANorthDoorSlidesPlayerAndCameraAndCallsTheThrownBoomerangBack()
+    {
+        Host.Load("Custom");
+        var player = Host.Find("CustomPlayer");
+        var camera = Host.Find("Main Camera").transform;
+        var room = new GameObject("RoomA").AddComponent<RoomBase>();
+        room.player_is_in_room = true;
+        var door = new GameObject("Tile_DOOR_NORTH");
+        door.transform.parent = room.transform;
+        door.transform.position = new Vector3(3, 10, 0);
+        door.AddComponent<BoxCollider>().isTrigger = true;
+        var thrower = player.GetComponent<CustomBooerangThrower>();
+        thrower.UnlockThrow();
+        thrower.GetComponent<DirectionRecorder>().ChangeDirection(Util.Direction.Right);
+        player.transform.position = new Vector3(3, 8.5f, 0);
+        Host.Tap(KeyCode.Z);
+        StandIn.Run(0.7f);
+        var boomerang = Host.Find("CustomBoomerang(Clone)");
+
+        StandIn.Hold(KeyCode.UpArrow);
+        while (!player.GetComponent<Collider>().isTrigger) StandIn.Frame();
+        StandIn.Release(KeyCode.UpArrow);
+        var from = player.transform.position;
+        Assert.Equal(boomerang.GetComponent<CustomBoomerangFlyer>().retrieve_speed, boomerang.GetComponent<Rigidbody>().velocity.magnitude, 3);
+        Assert.False(room.player_is_in_room);
+        while (player.GetComponent<Collider>().isTrigger) StandIn.Frame();
+        Assert.Equal(from.y + 4.6f, player.transform.position.y, 3);
+        Assert.Equal(new Vector3(7.5f, 16, -10), camera.position);
+        Assert.False(boomerang);
+    }
+
+    [Fact]
+    public void TextsFollowHealthAndKeysTheWinTriggerShowsWinAndACustomStalfosLeavesAKey()
+    {
+        Host.Load("Custom");
+        var player = Host.Find("CustomPlayer");
+        var stalfos = Host.Find("CustomStalfos");
+        StandIn.Frame();
+        player.GetComponent<HealthManager>().AlterHealth(-1);
+        player.GetComponent<Inventory>().KeyCount = 2;
+        Assert.Equal(("9", "2"), (Host.Find<Text>("HealthText").text, Host.Find<Text>("KeyText").text));
+
+        var win = new GameObject("WinTrigger");
+        win.transform.position = new Vector3(3, 4, 0);
+        win.AddComponent<BoxCollider>().isTrigger = true;
+        win.AddComponent<Win>();
+        StandIn.Frame();
+        Assert.False(Host.Find<Text>("Win").enabled);
+        Host.Hold(KeyCode.UpArrow, 0.4f);
+        Assert.True(Host.Find<Text>("Win").enabled);
+
+        stalfos.GetComponent<HealthManager>().AlterHealth(-10);
+        var at = stalfos.transform.position;
+        StandIn.Frame();
+        Assert.False(stalfos);
+        Assert.Equal(at, Host.Find("KeyPrefab(Clone)").transform.position);
+        Assert.NotNull(Host.Find("DeathAnim(Clone)"));
+        Assert.Contains("enemy_destroy_sound_clip", StandIn.Sounds);
+    }
+
+    [Fact]
+    public void ScreenShakeMovesTheOneInstanceWithinItsRadiusThenBack()
+    {
+        Host.Load("Custom");
+        var shaken = new GameObject("Shaken");
+        shaken.transform.parent = Host.Find("Main Camera").transform;
+        shaken.transform.localPosition = Vector3.zero;
+        shaken.AddComponent<ScreenShakeEffect>();
+        var second = new GameObject("Second").AddComponent<ScreenShakeEffect>();
+        StandIn.Run(0.1f);
+        Assert.False(second);
+        Assert.NotNull(Host.Find("Second"));
+
+        ScreenShakeEffect.Shake(0.5f, 0.3f);
+        for (int i = 0; i < 25; i++)
+        {
+            Assert.InRange(shaken.transform.localPosition.magnitude, 0.001f, 0.3001f);
+            StandIn.Frame();
+        }
+        StandIn.Run(0.1f);
+        Assert.Equal(Vector3.zero, shaken.transform.localPosition);
+    }
+}
