@@ -101,7 +101,7 @@ public class GridWandererTests
     [Fact]
     public void AGelPausesAfterEachStep()
     {
-        Host.Load("Scene");
+        Host.LoadQuiet();
         var gel = Scenes.Walker<GelMovement>("Gel", 40, 6);
         gel.GetComponent<GelMovement>().stop_time = 0.5f;
         var path = Track(gel, 3);
@@ -114,7 +114,7 @@ public class GridWandererTests
     [Fact]
     public void AGoriyaThrowsItsBoomerangWaitsForItAndTakesItAlongWhenItDies()
     {
-        Host.Load("Scene");
+        Host.LoadQuiet();
         Random.InitState(1);
         var template = new GameObject("GoriyaBoomerang");
         template.transform.position = new Vector3(0, -60, 0);
@@ -164,7 +164,7 @@ public class WallMasterAndBladeTests
     /// indexes around the player's start.</summary>
     static WallMasterCounter WallMasters(params int[] indexes)
     {
-        Host.Load("Scene");
+        Host.LoadQuiet();
         var counter = new GameObject("WallMasterCounter").AddComponent<WallMasterCounter>();
         var template = new GameObject("WallMaster");
         template.transform.position = new Vector3(0, -60, 0);
@@ -262,7 +262,7 @@ public class WallMasterAndBladeTests
     [Fact]
     public void ABladeTrapClampsOnceATimeAndItsAnimationSwitchesTheBladesDamage()
     {
-        Host.Load("Scene");
+        Host.LoadQuiet();
         var trap = new GameObject("BladeTrap");
         trap.transform.position = new Vector3(44, 2, 0);
         var states = new RuntimeAnimatorController();

@@ -12,6 +12,14 @@ static class Host
         SceneManager.LoadScene(scene);
     }
 
+    /// <summary>The main dungeon with its wandering stalfos held where it stands, for jobs that
+    /// it would only get in the way of.</summary>
+    public static void LoadQuiet()
+    {
+        Load("Scene");
+        Find<StalfosMovement>("Stalfos").moving = false;
+    }
+
     public static GameObject Find(string name) => GameObject.Find(name);
 
     public static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();

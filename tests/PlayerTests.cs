@@ -94,7 +94,7 @@ public class AltWeaponTests
     [Fact]
     public void SpaceStepsThroughTheOwnedAltWeaponsOnly()
     {
-        Host.Load("Scene");
+        Host.LoadQuiet();
         var label = Host.Find<UnityEngine.UI.Text>("WeaponText");
         var inventory = Host.Find<Inventory>("Player");
         Host.Tap(KeyCode.Space);
@@ -233,7 +233,7 @@ public class PickupAndInterfaceTests
     [Fact]
     public void InterfaceTextsFollowTheValuesAndSpaceSlidesThePanel()
     {
-        Host.Load("Scene");
+        Host.LoadQuiet();
         StandIn.Frame();
         var inventory = Host.Find<Inventory>("Player");
         inventory.rupee_count = 3;

@@ -36,7 +36,7 @@ public class RoomTests
     [Fact]
     public void AnEastDoorSlidesPlayerAndCameraAndTheKeyRoomGivesItsKeyOnceItsEnemyIsDown()
     {
-        Host.Load("Scene");
+        Host.LoadQuiet();
         var player = Host.Find("Player");
         var camera = Host.Find("Main Camera").transform;
         player.transform.position = new Vector3(45.5f, 5, 0);
@@ -135,7 +135,7 @@ public class DoorTests
     [Fact]
     public void ALockedDoorSpendsAKeyToOpenAndStaysShutWithout()
     {
-        Host.Load("Scene");
+        Host.LoadQuiet();
         var player = Host.Find("Player");
         var inventory = player.GetComponent<Inventory>();
         var door = Host.Find("LockedDoor");
@@ -157,7 +157,7 @@ public class DoorTests
     [Fact]
     public void ADoubleDoorOpensBothHalvesForOneKey()
     {
-        Host.Load("Scene");
+        Host.LoadQuiet();
         var player = Host.Find("Player");
         player.GetComponent<Inventory>().KeyCount = 2;
         var door = new GameObject("DoubleDoor") { tag = "locked" };
@@ -178,7 +178,7 @@ public class DoorTests
     [Fact]
     public void ABlockSlidesOnceAfterBeingPushedAnAllowedWayLongEnoughAndOpensItsDoor()
     {
-        Host.Load("Scene");
+        Host.LoadQuiet();
         var block = new GameObject("Block");
         block.transform.position = new Vector3(41.5f, 2, 0);
         block.AddComponent<BoxCollider>();
@@ -239,7 +239,7 @@ public class TargetPuzzleTests
     /// <summary>The layout's player with the boomerang, facing right; the stalfos is moved away.</summary>
     static void Boomerang()
     {
-        Host.Load("Scene");
+        Host.LoadQuiet();
         var inventory = Host.Find<Inventory>("Player");
         inventory.has_alt_weapon = inventory.has_boomerang = true;
         inventory.current_weapon = weapons.boomerang;
@@ -322,7 +322,7 @@ public class BowRoomAndOldManTests
     [Fact]
     public void WarpsFadeToTheBowRoomAndBackSpawningItsEnemiesOnce()
     {
-        Host.Load("Scene");
+        Host.LoadQuiet();
         var player = Host.Find("Player");
         var camera = Host.Find("Main Camera").transform;
         var room = new GameObject("BowRoom").AddComponent<RoomBow>();
@@ -361,7 +361,7 @@ public class BowRoomAndOldManTests
     [Fact]
     public void TheOldMansTwoLinesAreWrittenLetterByLetterOnceAndHisFireFlips()
     {
-        Host.Load("Scene");
+        Host.LoadQuiet();
         var tile = new GameObject("FontTile");
         tile.AddComponent<SpriteRenderer>();
         tile.SetActive(false);
