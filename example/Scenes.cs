@@ -51,26 +51,19 @@ public static class Scenes
     static void BuildMain()
     {
         Camera(39.5f, 5);
-        var player = Obj("Player", 39.5f, 2, tag: "player");
-        player.layer = PlayerLayer;
-        Body(player);
-        Box(player, false, 0.8f);
-        var sword = Obj("Sword", 39.5f, 2, player.transform);
-        Box(sword, true, 2.2f);
-        sword.AddComponent<DamageStunTrigger>();
-        sword.SetActive(false);
         var states = new RuntimeAnimatorController();
         states.AddState("swing", 0.3f, new ThrowFlyingSword(), new ResetAttacking()).activeChildren.Add("Sword");
         states.AddState("arrow", 0.2f, new ShootArrow(), new ResetAttacking());
         states.AddState("boomerang", 0.2f, new ThrowBoomerang(), new ResetAttacking());
-        Anim(player, states);
-        var inventory = player.AddComponent<Inventory>();
-        player.AddComponent<DirectionRecorder>();
-        player.AddComponent<ArrowKeyMovement>();
-        var health = player.AddComponent<HealthManager>();
-        health.health = health.max_health = 5;
+        var player = Player("Player", 39.5f, 2, states, 5);
+        var sword = Obj("Sword", 39.5f, 2, player.transform);
+        Box(sword, true, 2.2f);
+        sword.AddComponent<DamageStunTrigger>();
+        sword.SetActive(false);
+        var inventory = player.GetComponent<Inventory>();
+        var health = player.GetComponent<HealthManager>();
         health.has_damage_sound = true;
-        var damageTaker = player.AddComponent<DamageTaker>();
+        var damageTaker = player.GetComponent<DamageTaker>();
         player.AddComponent<PlayerDestroyer>();
         player.AddComponent<Collector>();
         var weaponControl = player.AddComponent<WeaponControl>();
@@ -162,19 +155,7 @@ public static class Scenes
     static void BuildCustom()
     {
         Camera(7.5f, 5);
-        var player = Obj("CustomPlayer", 3, 2, tag: "player");
-        player.layer = PlayerLayer;
-        Body(player);
-        Box(player, false, 0.8f);
-        var states = new RuntimeAnimatorController();
-        states.AddState("boomerang", 0.2f, new ThrowBoomerang(), new ResetAttacking());
-        Anim(player, states);
-        player.AddComponent<Inventory>();
-        player.AddComponent<DirectionRecorder>();
-        player.AddComponent<ArrowKeyMovement>();
-        var health = player.AddComponent<HealthManager>();
-        health.health = health.max_health = 10;
-        player.AddComponent<DamageTaker>();
+        var player = Player("CustomPlayer", 3, 2, Controller("boomerang", 0.2f, new ThrowBoomerang(), new ResetAttacking()), 10);
         player.AddComponent<CustomPlayerDestroyer>();
         player.AddComponent<CustomUIDisplayer>();
         player.AddComponent<Collector>();
@@ -190,6 +171,9 @@ public static class Scenes
         foreach (var name in new[] { "WildImage", "BoomerangImage", "Stop" })
             Obj(name, 0, 0).AddComponent<Image>().enabled = false;
         GameObject.Find("Win").GetComponent<Text>().text = "You win!";
+        GameObject.Find("WildText").GetComponent<Text>().text = "Stable\nToggle: Q";
+        GameObject.Find("WildMode").GetComponent<Text>().text = "WILD MODE";
+        GameObject.Find("WeaponText").GetComponent<Text>().text = "Boomerang: Z, back: R";
 
         var boomerang = Projectile("CustomBoomerang", BoomerangLayer, 10);
         boomerang.tag = "CustomBoomerang";
@@ -292,11 +276,28 @@ public static class Scenes
         return animator;
     }
 
-    static RuntimeAnimatorController Controller(string trigger, float length, StateMachineBehaviour end)
+    static RuntimeAnimatorController Controller(string trigger, float length, params StateMachineBehaviour[] end)
     {
         var controller = new RuntimeAnimatorController();
         controller.AddState(trigger, length, end);
         return controller;
+    }
+
+    /// <summary>A player with what walking and taking damage need; the caller adds the rest.</summary>
+    static GameObject Player(string name, float x, float y, RuntimeAnimatorController states, float health)
+    {
+        var player = Obj(name, x, y, tag: "player");
+        player.layer = PlayerLayer;
+        Body(player);
+        Box(player, false, 0.8f);
+        Anim(player, states);
+        player.AddComponent<Inventory>();
+        player.AddComponent<DirectionRecorder>();
+        player.AddComponent<ArrowKeyMovement>();
+        var manager = player.AddComponent<HealthManager>();
+        manager.health = manager.max_health = health;
+        player.AddComponent<DamageTaker>();
+        return player;
     }
 
     static void Camera(float x, float y)

@@ -25,18 +25,6 @@ public class GameTests
         Assert.Contains("CustomPlayer at (4.", custom);
         Assert.Contains("HealthText: 10", custom);
     }
-}
-
-public class WholeGameTests
-{
-    public WholeGameTests() => StandIn.Reset();
-
-    static string Play(string scene, string input)
-    {
-        var output = new StringWriter();
-        Program.Play(scene, new StringReader(input), output);
-        return output.ToString();
-    }
 
     [Fact]
     public void KeyFourSwitchesBetweenTheTwoScenes()

@@ -22,6 +22,15 @@ static class Host
 
     public static GameObject Find(string name) => GameObject.Find(name);
 
+    /// <summary>The layout's stalfos held still at the given spot.</summary>
+    public static GameObject StalfosAt(float x, float y)
+    {
+        var stalfos = Find("Stalfos");
+        stalfos.GetComponent<StalfosMovement>().moving = false;
+        stalfos.transform.position = new Vector3(x, y, 0);
+        return stalfos;
+    }
+
     public static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
 
     public static void Tap(KeyCode key)

@@ -31,21 +31,12 @@ public class PlayerTests
         Assert.Equal(1, animator.GetFloat("h_axis"));
     }
 
-    /// <summary>A stalfos held still one and a half units right of the player.</summary>
-    static GameObject EnemyBeside()
-    {
-        var stalfos = Host.Find("Stalfos");
-        stalfos.GetComponent<StalfosMovement>().moving = false;
-        stalfos.transform.position = new Vector3(41, 2, 0);
-        return stalfos;
-    }
-
     [Fact]
     public void SwordHurtsAndStunsAnEnemyAndThrowsAFlyingSwordAtFullHealthOnly()
     {
         Host.Load("Scene");
         var inventory = Host.Find<Inventory>("Player");
-        var enemy = EnemyBeside();
+        var enemy = Host.StalfosAt(41, 2);
         Host.Tap(KeyCode.X);
         StandIn.Frame();
 
@@ -85,9 +76,7 @@ public class AltWeaponTests
         inventory.has_boomerang = weapon == weapons.boomerang;
         inventory.current_weapon = weapon;
         player.GetComponent<DirectionRecorder>().ChangeDirection(Util.Direction.Right);
-        var stalfos = Host.Find("Stalfos");
-        stalfos.GetComponent<StalfosMovement>().moving = false;
-        stalfos.transform.position = new Vector3(41, 2, 0);
+        Host.StalfosAt(41, 2);
         return inventory;
     }
 
@@ -258,15 +247,6 @@ public class PickupAndInterfaceTests
 
 public class CheatAndDamageTests
 {
-    /// <summary>The layout's stalfos held still, its damage trigger touching the player.</summary>
-    static GameObject EnemyTouchingPlayer()
-    {
-        var stalfos = Host.Find("Stalfos");
-        stalfos.GetComponent<StalfosMovement>().moving = false;
-        stalfos.transform.position = new Vector3(40, 2, 0);
-        return stalfos;
-    }
-
     [Fact]
     public void KeyOneTogglesCheatingWhichIgnoresDamage()
     {
@@ -277,7 +257,7 @@ public class CheatAndDamageTests
         Assert.Equal("Cheating", Host.Find<UnityEngine.UI.Text>("CheatText").text);
         Assert.Equal((114514, 114514, 114514, 114514f), (inventory.rupee_count, inventory.KeyCount, inventory.bomb_count, health.health));
         Assert.True(inventory.has_bomb && inventory.has_alt_weapon);
-        EnemyTouchingPlayer();
+        Host.StalfosAt(40, 2);
         StandIn.Run(0.5f);
         Assert.Equal(114514, health.health);
 
@@ -293,7 +273,7 @@ public class CheatAndDamageTests
         Host.Load("Scene");
         var player = Host.Find("Player");
         var health = player.GetComponent<HealthManager>();
-        EnemyTouchingPlayer();
+        Host.StalfosAt(40, 2);
         StandIn.Run(0.05f);
         Assert.Equal(4, health.health);
         Assert.Contains("take_damage_sound_clip", StandIn.Sounds);
@@ -317,7 +297,7 @@ public class CheatAndDamageTests
         var player = Host.Find("Player");
         player.GetComponent<HealthManager>().health = 1;
         player.GetComponent<Inventory>().rupee_count = 7;
-        EnemyTouchingPlayer();
+        Host.StalfosAt(40, 2);
         StandIn.Run(0.1f);
         Assert.False(player);
         Assert.Equal(5, Host.Find<HealthManager>("Player").health);
@@ -328,9 +308,7 @@ public class CheatAndDamageTests
     public void AnEnemysDeathPlaysItsSoundMayDropAnItemAndLeavesTheDeathAnimation()
     {
         Host.Load("Scene");
-        var enemy = Host.Find("Stalfos");
-        enemy.GetComponent<StalfosMovement>().moving = false;
-        enemy.transform.position = new Vector3(41, 2, 0);
+        var enemy = Host.StalfosAt(41, 2);
         enemy.GetComponent<HealthManager>().health = 1;
         Host.Tap(KeyCode.X);
         StandIn.Run(0.05f);
