@@ -154,7 +154,6 @@ namespace UnityEngine
 
         public Transform Find(string childName) => children.FirstOrDefault(c => c.name == childName);
         public Transform GetChild(int index) => children[index];
-        public int childCount => children.Count;
         public void Rotate(Vector3 eulers) => rotation = rotation * Quaternion.Euler(eulers);
     }
 
