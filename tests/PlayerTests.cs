@@ -18,6 +18,10 @@ public class PlayerTests
         player.AddComponent<Inventory>();
         player.AddComponent<DirectionRecorder>();
         var movement = player.AddComponent<ArrowKeyMovement>();
+        var puppet = new GameObject("Puppet");
+        var puppetAnimator = puppet.AddComponent<Animator>();
+        var puppetFacing = puppet.AddComponent<DirectionRecorder>();
+        puppet.AddComponent<InputToAnimator>();
 
         StandIn.Hold(KeyCode.DownArrow);
         StandIn.Frame();
@@ -29,6 +33,15 @@ public class PlayerTests
         Assert.InRange(player.transform.position.y, 2.0f, 2.05f);
         Assert.True(animator.GetBool("moving"));
         Assert.Equal(1, animator.GetFloat("h_axis"));
+        Assert.True(puppetAnimator.GetBool("moving"));
+        Assert.Equal((1f, 0f), (puppetFacing.h_axis, puppetFacing.v_axis));
+
+        var wall = new GameObject("Wall");
+        wall.transform.position = new Vector3(0, 2, 0);
+        wall.AddComponent<BoxCollider>();
+        StandIn.Release(KeyCode.RightArrow);
+        Host.Hold(KeyCode.LeftArrow, 2);
+        Assert.Equal(1, player.transform.position.x, 2);
     }
 
     [Fact]
