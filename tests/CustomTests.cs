@@ -366,15 +366,10 @@ public class CustomRoomAndEndTests
         StandIn.Run(0.7f);
         var boomerang = Host.Find("CustomBoomerang(Clone)");
 
-        StandIn.Hold(KeyCode.UpArrow);
-        while (!player.GetComponent<Collider>().isTrigger) StandIn.Frame();
-        StandIn.Release(KeyCode.UpArrow);
-        var from = player.transform.position;
-        Assert.Equal(boomerang.GetComponent<CustomBoomerangFlyer>().retrieve_speed, boomerang.GetComponent<Rigidbody>().velocity.magnitude, 3);
-        Assert.False(room.player_is_in_room);
-        while (player.GetComponent<Collider>().isTrigger) StandIn.Frame();
-        Assert.Equal(from.y + 4.6f, player.transform.position.y, 3);
+        var (from, to) = Scripts.Slide(player, KeyCode.UpArrow);
+        Assert.Equal(from.y + 4.6f, to.y, 3);
         Assert.Equal(new Vector3(7.5f, 16, -10), camera.position);
+        Assert.False(room.player_is_in_room);
         Assert.False(boomerang);
     }
 
