@@ -185,16 +185,19 @@ public static class Scenes
         Pickup("KeyPrefab", "key", templateX += 3, -20);
         var target = Template("Target", "enemy");
         Box(target, false);
+        Anim(target, new RuntimeAnimatorController());
         Health(target, 1);
         target.AddComponent<TargetController>();
         target.AddComponent<TargetDestroyer>();
         Bullet("TargetBullet");
         Bullet("Bullet").AddComponent<BulletFlyer>();
         var walls = Template("Room5Walls");
-        Box(Obj("Wall", walls.transform.position.x - 0.5f, -15, walls.transform), false);
+        Box(Obj("Wall", walls.transform.position.x, -15, walls.transform), false);
         var upstairs = Template("UpstairsAnim");
         upstairs.AddComponent<UpstairsAnimPlayer>();
-        Anim(upstairs, Controller("play", 1f, new UpstairsAnimEnd()));
+        // Its clip brings the player up into room 5, past the walls that close the doorway.
+        Anim(upstairs, Controller("play", 1f, new UpstairsAnimEnd())).runtimeAnimatorController.states["play"].moves
+            .Add(("CustomPlayer", new Vector3(1, 5, 0), new Vector3(2, 5, 0)));
         Obj("CustomPlayer", upstairs.transform.position.x, -20, upstairs.transform);
         Box(Template("LeftDoor"), false);
         Box(Template("WallColumn"), false, 1, 9);
@@ -215,7 +218,13 @@ public static class Scenes
         pickup.AddComponent<BoomerangPickedUp>().pickupAnimationPrefab = cutscene;
         Walker<StalfosMovement>("CustomStalfos", 11, 7).AddComponent<CustomStalfosDestroyer>();
 
-        // Room 5, x 16 to 31: the arena of four targets.
+        // Room 5, x 16 to 31: the arena of four targets; its walls close the doorway.
+        Wall(15.5f, 31.5f, -0.5f, 0.5f);
+        Wall(15.5f, 31.5f, 9.5f, 10.5f);
+        Wall(15.5f, 16.5f, 0.5f, 4.5f);
+        Wall(15.5f, 16.5f, 5.5f, 9.5f);
+        Wall(30.5f, 31.5f, 0.5f, 4.5f);
+        Wall(30.5f, 31.5f, 5.5f, 9.5f);
         var room5 = Obj("Room5", 16, 0);
         room5.AddComponent<Room5Logic>();
         Obj("Target1Pos", 19, 3, room5.transform);
@@ -223,20 +232,27 @@ public static class Scenes
         Obj("Target3Pos", 19, 8, room5.transform);
         Obj("Target4Pos", 28, 8, room5.transform);
         Obj("Room5Origin", 16, 0, room5.transform);
-        Box(Obj("Room5Door", 18, 5), true).gameObject.AddComponent<Room5DoorTrigger>();
+        Box(Obj("Room5Door", 15.5f, 5), true).gameObject.AddComponent<Room5DoorTrigger>();
 
         // Room 6, x 32 to 47: the boss behind its wall column.
+        Wall(31.5f, 47.5f, -0.5f, 0.5f);
+        Wall(31.5f, 47.5f, 9.5f, 10.5f);
+        Wall(31.5f, 32.5f, 0.5f, 4.5f);
+        Wall(31.5f, 32.5f, 5.5f, 9.5f);
+        Wall(46.5f, 47.5f, 0.5f, 9.5f);
         var room6 = Obj("Room6", 32, 0);
         var aqua = Obj("CustomAqua", 0, -50, tag: "enemy");
         Box(aqua, false, 2, 2);
+        Anim(aqua, new RuntimeAnimatorController());
         Health(aqua, 5);
+        aqua.GetComponent<DamageTaker>().stun = false;
         aqua.AddComponent<AquaShooter>();
         aqua.AddComponent<CustomAquaDestroyer>();
         Obj("Center", 0, -50, aqua.transform);
         aqua.SetActive(false);
         room6.AddComponent<Room6Logic>().customAquaPrefab = aqua;
         Obj("LeftDoorPos", 32, 5, room6.transform);
-        Obj("AquaPos", 44, 5, room6.transform);
+        Obj("AquaPos", 42, 5, room6.transform);
         Obj("WallPos", 40, 5, room6.transform);
         Box(Obj("Room6Door", 34, 5), true).gameObject.AddComponent<Room6Trigger>();
 
@@ -341,6 +357,7 @@ public static class Scenes
         Body(go);
         Box(go, true, 0.3f);
         go.AddComponent<BulletDestoyer>();
+        go.AddComponent<DamageStunTrigger>().target_tag = "player";
         return go;
     }
 

@@ -188,13 +188,17 @@ public class ArenaTests
     static GameObject[] Named(string name) => GameObject.FindGameObjectsWithTag("Untagged").Concat(GameObject.FindGameObjectsWithTag("enemy"))
         .Concat(GameObject.FindGameObjectsWithTag("bullet")).Where(o => o.name == name).ToArray();
 
-    /// <summary>CustomPlayer walks into room 5's door trigger.</summary>
+    /// <summary>CustomPlayer, able to throw, walks into the door trigger in room 5's doorway.</summary>
     static GameObject EnterRoom5()
     {
         Host.Load("Custom");
+        Host.Find<StalfosMovement>("CustomStalfos").moving = false;
         var player = Host.Find("CustomPlayer");
-        player.transform.position = new Vector3(17, 5, 0);
-        Host.Hold(KeyCode.RightArrow, 0.1f);
+        player.GetComponent<CustomBooerangThrower>().UnlockThrow();
+        player.transform.position = new Vector3(13, 5, 0);
+        StandIn.Hold(KeyCode.RightArrow);
+        for (int i = 0; i < 60 && !player.GetComponent<Inventory>().stunning; i++) StandIn.Frame();
+        StandIn.Release(KeyCode.RightArrow);
         return player;
     }
 
@@ -213,6 +217,7 @@ public class ArenaTests
         Assert.Null(player.transform.parent);
         Assert.False(player.GetComponent<Inventory>().stunning);
         Assert.Null(Host.Find("UpstairsAnim(Clone)"));
+        Assert.Equal(new Vector3(18, 5, 0), player.transform.position);
         StandIn.Run(1);
         var targets = Named("Target(Clone)");
         Assert.Equal(4, targets.Length);
@@ -223,12 +228,13 @@ public class ArenaTests
         for (int i = 0; i < 180 && bullet; i++) StandIn.Frame();
         Assert.False(bullet);
         Assert.NotEmpty(Named("Explosion(Clone)"));
+        Assert.Equal(9, player.GetComponent<HealthManager>().health);
 
         foreach (var target in targets)
         {
             Assert.NotNull(Host.Find("Room5Walls(Clone)"));
-            target.GetComponent<HealthManager>().AlterHealth(-1);
-            StandIn.Frame();
+            var y = target.transform.position.y;
+            Scripts.ThrowAt(player, target, target.transform.position.x, 5, y < 5 ? KeyCode.DownArrow : KeyCode.UpArrow);
             Assert.False(target);
         }
         Assert.Equal((Vector2)targets.Last().transform.position, (Vector2)Host.Find("KeyPrefab(Clone)").transform.position);
@@ -238,14 +244,13 @@ public class ArenaTests
     }
 
     [Fact]
-    public void APlayersDeathInRoom5RestoresHealthAndStartsAgainWithFourTargets()
+    public void DyingToTheBulletsInRoom5RestoresHealthAndStartsAgainWithFourTargets()
     {
         var player = EnterRoom5();
-        StandIn.Run(4.6f);
-        Named("Target(Clone)")[0].GetComponent<HealthManager>().AlterHealth(-1);
-        StandIn.Frame();
-        player.GetComponent<HealthManager>().AlterHealth(-100);
-        StandIn.Frame();
+        Host.Find<DamageStunTrigger>("TargetBullet").health_change = -10;
+        StandIn.Run(5);
+        Assert.Equal(4, Named("Target(Clone)").Length);
+        for (int i = 0; i < 600 && Named("Target(Clone)").Length > 0; i++) StandIn.Frame();
         Assert.Equal(10, player.GetComponent<HealthManager>().health);
         Assert.Empty(Named("Target(Clone)"));
         StandIn.Run(2.1f);
@@ -269,11 +274,12 @@ public class BossAndEndTests
 {
     public BossAndEndTests() => StandIn.Reset();
 
-    /// <summary>CustomPlayer walks into room 6's trigger; gives the player.</summary>
+    /// <summary>CustomPlayer, able to throw, walks into room 6's trigger; gives the player.</summary>
     static GameObject EnterRoom6()
     {
         Host.Load("Custom");
         var player = Host.Find("CustomPlayer");
+        player.GetComponent<CustomBooerangThrower>().UnlockThrow();
         player.transform.position = new Vector3(33.5f, 5, 0);
         StandIn.Frame();
         StandIn.Frame();
@@ -294,7 +300,7 @@ public class BossAndEndTests
         Assert.Equal(new Vector3(40, 5, 0), Host.Find("WallColumn(Clone)").transform.position);
         StandIn.Run(2);
         var boss = Host.Find("CustomAqua(Clone)");
-        Assert.Equal(new Vector3(44, 5, 0), boss.transform.position);
+        Assert.Equal(new Vector3(42, 5, 0), boss.transform.position);
         StandIn.Frame();
         var bullet = Host.Find("Bullet(Clone)");
         var shot = bullet.GetComponent<Rigidbody>().velocity;
@@ -316,8 +322,7 @@ public class BossAndEndTests
         StandIn.Frame();
         Assert.False(next);
 
-        boss.GetComponent<HealthManager>().AlterHealth(-100);
-        StandIn.Frame();
+        Scripts.ThrowAt(player, boss, 39, 5, KeyCode.RightArrow);
         Assert.False(boss);
         Assert.Null(Host.Find("WallColumn(Clone)"));
         Assert.Equal(boss.transform.GetChild(0).position, Host.Find("CustomTriforce(Clone)").transform.position);
@@ -326,15 +331,15 @@ public class BossAndEndTests
     }
 
     [Fact]
-    public void APlayersDeathInRoom6RestoresHealthAndBringsBackTheBossAndTheColumn()
+    public void DyingToTheBulletsInRoom6RestoresHealthAndBringsBackTheBossAndTheColumn()
     {
         var player = EnterRoom6();
+        Host.Find<DamageStunTrigger>("Bullet").health_change = -100;
         StandIn.Run(2.3f);
         var boss = Host.Find("CustomAqua(Clone)");
-        player.GetComponent<HealthManager>().AlterHealth(-300);
-        StandIn.Frame();
-        Assert.Equal(200, player.GetComponent<HealthManager>().health);
+        for (int i = 0; i < 600 && boss; i++) StandIn.Frame();
         Assert.False(boss);
+        Assert.Equal(200, player.GetComponent<HealthManager>().health);
         StandIn.Run(2.3f);
         Assert.NotNull(Host.Find("CustomAqua(Clone)"));
         Assert.NotNull(Host.Find("WallColumn(Clone)"));

@@ -54,6 +54,26 @@ static class Scripts
     public static void Set(object target, string field, object value) =>
         target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(target, value);
 
+    /// <summary>Walks the player to (x, y), y first, and throws the way given whenever it is free,
+    /// until the target is gone; hits may knock the player off the spot meanwhile.</summary>
+    public static void ThrowAt(GameObject player, GameObject target, float x, float y, KeyCode face)
+    {
+        var inventory = player.GetComponent<Inventory>();
+        for (int i = 0; i < 3600 && target; i++)
+        {
+            var at = player.transform.position;
+            var key = Mathf.Abs(at.y - y) > 0.1f ? (at.y < y ? KeyCode.UpArrow : KeyCode.DownArrow)
+                : Mathf.Abs(at.x - x) > 0.1f ? (at.x < x ? KeyCode.RightArrow : KeyCode.LeftArrow) : KeyCode.None;
+            if (inventory.stunning || inventory.attacking || inventory.boomerang_thrown) StandIn.Frame();
+            else if (key != KeyCode.None) Host.Tap(key);
+            else
+            {
+                Host.Tap(face);
+                Host.Tap(KeyCode.Z);
+            }
+        }
+    }
+
     /// <summary>Holds keys frame by frame until the player's collider turns into a trigger (a door
     /// slide has begun) and then back; gives the player's x and y at the two ends.</summary>
     public static (Vector3 from, Vector3 to) Slide(GameObject player, KeyCode key)

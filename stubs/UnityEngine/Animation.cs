@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine, written from what the scripts call: an Animator that plays the
-// states the host fills in, with their exit behaviours, animation events and children.
+// states the host fills in, with their exit behaviours, animation events and children, some moved.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -20,6 +20,8 @@ namespace UnityEngine
         public List<StateMachineBehaviour> behaviours = new List<StateMachineBehaviour>();
         public List<(float time, string method)> events = new List<(float, string)>();
         public List<string> activeChildren = new List<string>();
+        /// <summary>Children its clip moves, from one local position to another over its length.</summary>
+        public List<(string child, Vector3 from, Vector3 to)> moves = new List<(string, Vector3, Vector3)>();
     }
 
     /// <summary>Stands in for the animation controller asset; clones share it.</summary>
@@ -86,6 +88,8 @@ namespace UnityEngine
             float from = stateTime;
             stateTime += dt * speed;
             bool ending = stateTime >= state.length;
+            foreach (var (child, start, end) in state.moves)
+                if (transform.Find(child) is Transform moved) moved.localPosition = Vector3.Lerp(start, end, stateTime / state.length);
             foreach (var (time, method) in state.events)
                 if (time >= from && (time < stateTime || ending))
                     foreach (var script in gameObject.GetComponents<MonoBehaviour>()) StandIn.Send(script, method);
