@@ -14,12 +14,12 @@ public class DamageDisabler : MonoBehaviour
     /// </summary>
     public void DamageDisableStart()
     {
-        damageStunTrigger.enabled = false;
+        damageStunTrigger.Disable();
     }
 
     public void DamageDisableEnd()
     {
-        damageStunTrigger.enabled = true;
+        damageStunTrigger.Enable();
     }
 
 }

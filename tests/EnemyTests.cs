@@ -82,20 +82,17 @@ public class GridWandererTests
     }
 
     [Fact]
-    public void AKnockedBackStalfosMovesByTheImpulseThenWalksOnFromTheNearestTile()
+    public void AStalfosSwordedFlushAgainstAWallWalksOnAfterItsStun()
     {
         Host.Load("Scene");
-        var stalfos = Host.Find("Stalfos");
-        stalfos.transform.position = new Vector3(40, 6, 0);
-        var mover = stalfos.GetComponent<GridMover>();
-        StandIn.Run(0.3f);
-        var before = stalfos.transform.position;
-        mover.StunStart(new Vector2(0, 4));
-        StandIn.Run(0.3f);
-        Assert.Equal(before.y + 1.2f, stalfos.transform.position.y, 1);
-        mover.StunStop();
-        var path = Track(stalfos, 1);
-        Assert.Contains(path, OnTile);
+        var stalfos = Host.StalfosAt(45, 2);
+        Host.Hold(KeyCode.RightArrow, 1);
+        stalfos.GetComponent<StalfosMovement>().moving = true;
+        Host.Tap(KeyCode.X);
+        StandIn.Run(1);
+        Assert.Equal(46.1f, stalfos.transform.position.x, 2);
+        var path = Track(stalfos, 3);
+        Assert.Contains(path, p => OnTile(p) && (p - new Vector3(46, 2, 0)).magnitude > 0.5f);
     }
 
     [Fact]
@@ -266,29 +263,29 @@ public class WallMasterAndBladeTests
         var trap = new GameObject("BladeTrap");
         trap.transform.position = new Vector3(44, 2, 0);
         var states = new RuntimeAnimatorController();
-        states.AddState("clamp_left", 1, new ResetAnimation()).events.AddRange(new[] { (0.2f, "DamageDisableStart"), (0.8f, "DamageDisableEnd") });
+        states.AddState("clamp_left", 1.5f, new ResetAnimation()).events.AddRange(new[] { (0.2f, "DamageDisableStart"), (1.2f, "DamageDisableEnd") });
         trap.AddComponent<Animator>().runtimeAnimatorController = states;
         var playState = trap.AddComponent<AnimPlayState>();
         trap.AddComponent<BladeTrapController>();
         var blade = trap.AddComponent<DamageStunTrigger>();
+        blade.target_tag = "player";
+        trap.AddComponent<BoxCollider>().isTrigger = true;
         trap.AddComponent<DamageDisabler>();
         var sensor = new GameObject("Sensor");
         sensor.transform.parent = trap.transform;
         sensor.transform.position = new Vector3(41, 2, 0);
         sensor.AddComponent<BoxCollider>().isTrigger = true;
         sensor.AddComponent<BladeColliderController>().position = "left";
+        var health = Host.Find<HealthManager>("Player");
 
-        Host.Hold(KeyCode.RightArrow, 0.2f);
+        Host.Hold(KeyCode.RightArrow, 1);
         Assert.True(playState.is_playing);
-        StandIn.Run(0.2f);
-        Assert.False(blade.enabled);
-        Host.Hold(KeyCode.LeftArrow, 0.3f);
-        StandIn.Run(0.3f);
-        Assert.True(blade.enabled);
-        Assert.True(playState.is_playing);
+        Assert.Equal(5, health.health);
+        StandIn.Run(0.4f);
+        Assert.Equal(4, health.health);
         StandIn.Run(0.3f);
         Assert.False(playState.is_playing);
-        Host.Hold(KeyCode.RightArrow, 0.3f);
+        StandIn.Run(0.2f);
         Assert.True(playState.is_playing);
     }
 }

@@ -24,6 +24,7 @@ namespace UnityEngine
         internal static readonly Dictionary<KeyCode, int> held = new Dictionary<KeyCode, int>();
         static readonly List<Object> destroyQueue = new List<Object>();
         static Dictionary<(Collider, Collider), bool> contacts = new Dictionary<(Collider, Collider), bool>();
+        static readonly HashSet<Rigidbody> resting = new HashSet<Rigidbody>();
         static readonly Dictionary<(Type, string, int), MethodInfo> messages = new Dictionary<(Type, string, int), MethodInfo>();
         internal static double now;
         internal static int frame;
@@ -324,10 +325,12 @@ namespace UnityEngine
         static void PhysicsStep()
         {
             var live = objects.Where(o => o.activeInHierarchy).ToList();
+            resting.Clear();
             foreach (var rb in live.SelectMany(o => o.GetComponents<Rigidbody>()).ToList())
             {
                 if (!rb.isKinematic)
                 {
+                    if (rb.velocity == Vector3.zero && rb.force == Vector3.zero) resting.Add(rb);
                     rb.velocity += rb.force * (FrameTime / rb.mass);
                     rb.velocity *= Mathf.Clamp01(1 - rb.drag * FrameTime);
                     if (rb.constraints == RigidbodyConstraints.FreezePositionZ) rb.velocity.z = 0;
@@ -360,7 +363,7 @@ namespace UnityEngine
                 bool known = contacts.TryGetValue(pair.Key, out bool was);
                 if (known && was != pair.Value) Deliver(pair.Key, was, "Exit");
                 if (!known || was != pair.Value) Deliver(pair.Key, pair.Value, "Enter");
-                Deliver(pair.Key, pair.Value, "Stay");
+                if (pair.Value || !Asleep(pair.Key)) Deliver(pair.Key, pair.Value, "Stay");
             }
             foreach (var pair in contacts)
                 if (!current.ContainsKey(pair.Key)) Deliver(pair.Key, pair.Value, "Exit");
@@ -379,6 +382,14 @@ namespace UnityEngine
 
         static Rigidbody Dynamic(Rigidbody rb) => rb is null || rb.isKinematic ? null : rb;
 
+        /// <summary>A solid pair sleeps, and gets no Stay, when each non-kinematic body in it was at
+        /// rest as the step began and nothing pushed it.</summary>
+        static bool Asleep((Collider, Collider) pair)
+        {
+            var bodies = new[] { Dynamic(Body(pair.Item1)), Dynamic(Body(pair.Item2)) }.Where(b => b != null).ToList();
+            return bodies.Count > 0 && bodies.All(resting.Contains);
+        }
+
         /// <summary>Moves the non-kinematic bodies out along the axis of least overlap; push is
         /// the way the first one goes.</summary>
         static void PushApart(Rigidbody a, Rigidbody b, Vector3 push)
@@ -390,6 +401,7 @@ namespace UnityEngine
 
         static void Push(Rigidbody rb, Vector3 push)
         {
+            resting.Remove(rb);
             rb.transform.position += push;
             if (push.x * rb.velocity.x < 0) rb.velocity.x = 0;
             if (push.y * rb.velocity.y < 0) rb.velocity.y = 0;
