@@ -106,7 +106,12 @@ public static class Scenes
         boomerang.AddComponent<BoomerangDestroyer>();
         boomerang.AddComponent<DamageStunTrigger>().is_boomerang = true;
         Template("BombWeaponPrefab").AddComponent<SpriteRenderer>();
-        swordDestroyer.flyingSwordExplosion = Effects();
+        Effects();
+        var burst = Template("FlyingSwordBurst");
+        burst.AddComponent<FragmentDestroyer>();
+        Anim(burst, new RuntimeAnimatorController()).runtimeAnimatorController.entry = new AnimatorState { length = 0.5f, events = { (0.5f, "DestroyFragment") } };
+        burst.SetActive(false);
+        swordDestroyer.flyingSwordExplosion = burst;
         Pickup("RupeePrefab", "rupee", templateX += 3, -20);
         Pickup("HeartPrefab", "collectible_heart", templateX += 3, -20);
         Pickup("BombPrefab", "collectible_bomb", templateX += 3, -20);
@@ -362,7 +367,7 @@ public static class Scenes
     }
 
     /// <summary>The Explosion and DeathAnim templates, each removed at its state's end.</summary>
-    static GameObject Effects()
+    static void Effects()
     {
         var explosion = Template("Explosion");
         explosion.AddComponent<ExplosionController>();
@@ -370,7 +375,6 @@ public static class Scenes
         var death = Template("DeathAnim");
         death.AddComponent<DeathAnimator>();
         Anim(death, Controller("die", 0.5f, new SelfDestruct()));
-        return explosion;
     }
 
     static void Health(GameObject go, float health)

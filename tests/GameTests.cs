@@ -85,6 +85,34 @@ public class GameTests
     }
 
     [Fact]
+    public void AScriptsErrorIsLoggedAndTheGameGoesOn()
+    {
+        Host.Load("Custom");
+        var player = Host.Find("CustomPlayer");
+        player.GetComponent<HealthManager>().health = 1;
+        var stalfos = Host.Find("CustomStalfos");
+        stalfos.GetComponent<StalfosMovement>().moving = false;
+        stalfos.transform.position = new Vector3(5, 2, 0);
+        var errors = new StringWriter();
+        var standardError = System.Console.Error;
+        System.Console.SetError(errors);
+        try
+        {
+            Host.Hold(KeyCode.RightArrow, 0.5f);
+            StandIn.Run(1);
+            Assert.True(player.transform.position.x < 2);
+            Host.Hold(KeyCode.UpArrow, 0.5f);
+        }
+        finally
+        {
+            System.Console.SetError(standardError);
+        }
+        Assert.Contains("NullReferenceException", errors.ToString());
+        Assert.Contains("CustomPlayerDestroyer", errors.ToString());
+        Assert.True(player.transform.position.y > 3);
+    }
+
+    [Fact]
     public void EffectsPlayTheirStateAndAreRemovedAfterIt()
     {
         Host.Load("Scene");

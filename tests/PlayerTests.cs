@@ -63,10 +63,13 @@ public class PlayerTests
         Assert.False(inventory.attacking);
         var flyingSword = Host.Find("FlyingSwordPrefab(Clone)");
         Assert.True(flyingSword.transform.position.y < 2);
-        StandIn.Run(0.5f);
+        for (int i = 0; i < 30 && flyingSword; i++) StandIn.Frame();
         Assert.False(flyingSword);
-        Assert.NotNull(Host.Find("Explosion(Clone)"));
+        var burst = Host.Find("FlyingSwordBurst(Clone)");
+        Assert.NotNull(burst);
         Assert.False(inventory.flying_sword_active);
+        StandIn.Run(0.55f);
+        Assert.False(burst);
 
         Host.Find<HealthManager>("Player").health = 4;
         Host.Tap(KeyCode.X);

@@ -28,6 +28,8 @@ namespace UnityEngine
     public class RuntimeAnimatorController : Object
     {
         public Dictionary<string, AnimatorState> states = new Dictionary<string, AnimatorState>();
+        /// <summary>The state played when the Animator first runs, if any.</summary>
+        public AnimatorState entry;
 
         public AnimatorState AddState(string trigger, float length, params StateMachineBehaviour[] exitBehaviours)
         {
@@ -46,6 +48,7 @@ namespace UnityEngine
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         internal AnimatorState playing;
         internal float stateTime;
+        bool entered;
 
         public void SetBool(string name, bool value) => bools[name] = value;
         public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
@@ -55,6 +58,12 @@ namespace UnityEngine
         public void SetTrigger(string name)
         {
             if (runtimeAnimatorController == null || !runtimeAnimatorController.states.TryGetValue(name, out var state)) return;
+            Play(state);
+        }
+
+        void Play(AnimatorState state)
+        {
+            entered = true;
             if (playing != null) End();
             playing = state;
             stateTime = 0;
@@ -78,11 +87,22 @@ namespace UnityEngine
             var state = playing;
             ShowChildren(false);
             playing = null;
-            foreach (var behaviour in state.behaviours) behaviour.OnStateExit(this, default, 0);
+            foreach (var behaviour in state.behaviours)
+            {
+                try
+                {
+                    behaviour.OnStateExit(this, default, 0);
+                }
+                catch (System.Exception e)
+                {
+                    StandIn.LogException(e);
+                }
+            }
         }
 
         internal void Step(float dt)
         {
+            if (!entered && enabled && runtimeAnimatorController?.entry != null) Play(runtimeAnimatorController.entry);
             if (playing == null || !enabled || speed <= 0) return;
             var state = playing;
             float from = stateTime;

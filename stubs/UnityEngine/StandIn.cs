@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -196,9 +195,13 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e)
             {
-                ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                LogException(e.InnerException);
             }
         }
+
+        /// <summary>As the engine does with a script's error: it is written to standard error and
+        /// the frame goes on.</summary>
+        internal static void LogException(Exception e) => Console.Error.WriteLine(e);
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
@@ -229,7 +232,19 @@ namespace UnityEngine
                 var top = c.stack.Peek();
                 c.resumeFrame = frame + 1;
                 c.resumeTime = 0;
-                if (!top.MoveNext())
+                bool more;
+                try
+                {
+                    more = top.MoveNext();
+                }
+                catch (Exception e)
+                {
+                    // The coroutine that threw ends.
+                    LogException(e);
+                    c.stack.Clear();
+                    continue;
+                }
+                if (!more)
                 {
                     c.stack.Pop();
                     if (startedNow.Contains(top) && c.stack.Count > 0) return;
