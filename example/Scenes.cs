@@ -57,6 +57,7 @@ public static class Scenes
         states.AddState("boomerang", 0.2f, new ThrowBoomerang(), new ResetAttacking());
         var player = Player("Player", 39.5f, 2, states, 5);
         var sword = Obj("Sword", 39.5f, 2, player.transform);
+        sword.layer = PlayerLayer;
         Box(sword, true, 2.2f);
         sword.AddComponent<DamageStunTrigger>();
         sword.SetActive(false);
@@ -198,6 +199,7 @@ public static class Scenes
         Bullet("Bullet").AddComponent<BulletFlyer>();
         var walls = Template("Room5Walls");
         Box(Obj("Wall", walls.transform.position.x, -15, walls.transform), false);
+        Box(Obj("Wall", walls.transform.position.x + 15, -15, walls.transform), false);
         var upstairs = Template("UpstairsAnim");
         upstairs.AddComponent<UpstairsAnimPlayer>();
         // Its clip brings the player up into room 5, past the walls that close the doorway.
@@ -206,7 +208,7 @@ public static class Scenes
         Obj("CustomPlayer", upstairs.transform.position.x, -20, upstairs.transform);
         Box(Template("LeftDoor"), false);
         Box(Template("WallColumn"), false, 1, 9);
-        Pickup("CustomTriforce", "collectible_triforce", templateX += 3, -20);
+        Pickup("CustomTriforce", "collectible_triforce", templateX += 3, -20).AddComponent<Win>();
 
         // The first room, x 0 to 15 and y 0 to 10, open to the east.
         Wall(-0.5f, 15.5f, -0.5f, 0.5f);
@@ -223,7 +225,7 @@ public static class Scenes
         pickup.AddComponent<BoomerangPickedUp>().pickupAnimationPrefab = cutscene;
         Walker<StalfosMovement>("CustomStalfos", 11, 7).AddComponent<CustomStalfosDestroyer>();
 
-        // Room 5, x 16 to 31: the arena of four targets; its walls close the doorway.
+        // Room 5, x 16 to 31: the arena of four targets; its walls close both doorways.
         Wall(15.5f, 31.5f, -0.5f, 0.5f);
         Wall(15.5f, 31.5f, 9.5f, 10.5f);
         Wall(15.5f, 16.5f, 0.5f, 4.5f);
@@ -260,6 +262,7 @@ public static class Scenes
         Obj("AquaPos", 42, 5, room6.transform);
         Obj("WallPos", 40, 5, room6.transform);
         Box(Obj("Room6Door", 34, 5), true).gameObject.AddComponent<Room6Trigger>();
+        Box(Obj("Shield", 38, 5), true).gameObject.AddComponent<ShieldCollider>();
 
         var manager = Obj("GameManager", 0, 0);
         manager.AddComponent<SceneSwitcher>().in_custom = true;

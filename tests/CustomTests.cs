@@ -222,7 +222,9 @@ public class ArenaTests
         var targets = Named("Target(Clone)");
         Assert.Equal(4, targets.Length);
 
-        StandIn.Run(4);
+        Host.Hold(KeyCode.RightArrow, 3.5f);
+        Assert.InRange(player.transform.position.x, 29.5f, 30.2f);
+        StandIn.Run(0.5f);
         Assert.Equal(4, Named("TargetBullet(Clone)").Length);
         var bullet = Named("TargetBullet(Clone)").OrderBy(b => (b.transform.position - player.transform.position).magnitude).First();
         for (int i = 0; i < 180 && bullet; i++) StandIn.Frame();
@@ -287,7 +289,7 @@ public class BossAndEndTests
     }
 
     [Fact]
-    public void Room6BringsTheDoorTheColumnAndTheBossWhoseBulletsHomeAndWhoseDeathLeavesTheTriforce()
+    public void Room6BringsTheDoorTheColumnAndTheBossWhoseBulletsHomeAndWhoseDeathLeavesTheTriforceThatShowsWin()
     {
         var player = EnterRoom6();
         var health = player.GetComponent<HealthManager>();
@@ -313,10 +315,6 @@ public class BossAndEndTests
         StandIn.Frame();
         Assert.Equal(-1, bullet.GetComponent<Rigidbody>().velocity.normalized.x, 2);
 
-        var shield = new GameObject("Shield");
-        shield.transform.position = new Vector3(38, 5, 0);
-        shield.AddComponent<BoxCollider>().isTrigger = true;
-        shield.AddComponent<ShieldCollider>();
         var next = GameObject.FindGameObjectsWithTag("bullet").Last(b => b.name == "Bullet(Clone)");
         next.transform.position = new Vector3(38, 5, 0);
         StandIn.Frame();
@@ -328,6 +326,10 @@ public class BossAndEndTests
         Assert.Equal(boss.transform.GetChild(0).position, Host.Find("CustomTriforce(Clone)").transform.position);
         Assert.NotNull(Host.Find("Explosion(Clone)"));
         Assert.Contains(StandIn.Sounds, s => s.StartsWith("explosion"));
+        Assert.False(Host.Find<Text>("Win").enabled);
+        Host.Hold(KeyCode.RightArrow, 3);
+        Assert.True(Host.Find<Text>("Win").enabled);
+        Assert.Contains("triforce_collection_sound_clip", StandIn.Sounds);
     }
 
     [Fact]
@@ -379,7 +381,7 @@ public class CustomRoomAndEndTests
     }
 
     [Fact]
-    public void TextsFollowHealthAndKeysTheWinTriggerShowsWinAndACustomStalfosLeavesAKey()
+    public void TextsFollowHealthAndKeysAndACustomStalfosLeavesAKey()
     {
         Host.Load("Custom");
         var player = Host.Find("CustomPlayer");
@@ -388,15 +390,6 @@ public class CustomRoomAndEndTests
         player.GetComponent<HealthManager>().AlterHealth(-1);
         player.GetComponent<Inventory>().KeyCount = 2;
         Assert.Equal(("9", "2"), (Host.Find<Text>("HealthText").text, Host.Find<Text>("KeyText").text));
-
-        var win = new GameObject("WinTrigger");
-        win.transform.position = new Vector3(3, 4, 0);
-        win.AddComponent<BoxCollider>().isTrigger = true;
-        win.AddComponent<Win>();
-        StandIn.Frame();
-        Assert.False(Host.Find<Text>("Win").enabled);
-        Host.Hold(KeyCode.UpArrow, 0.4f);
-        Assert.True(Host.Find<Text>("Win").enabled);
 
         stalfos.GetComponent<HealthManager>().AlterHealth(-10);
         var at = stalfos.transform.position;

@@ -63,6 +63,10 @@ public class PlayerTests
         Assert.False(inventory.attacking);
         var flyingSword = Host.Find("FlyingSwordPrefab(Clone)");
         Assert.True(flyingSword.transform.position.y < 2);
+        StandIn.Run(0.05f);
+        Host.Tap(KeyCode.X);
+        StandIn.Frame();
+        Assert.True(flyingSword);
         for (int i = 0; i < 30 && flyingSword; i++) StandIn.Frame();
         Assert.False(flyingSword);
         var burst = Host.Find("FlyingSwordBurst(Clone)");
