@@ -109,9 +109,11 @@ public class BombWeapon : MonoBehaviour
             // The modulo wraps the last segment back to point 0, closing the ring.
             triangles.Add((i + 1) % arrayLength);
 
-            triangles.Add(outerA);
+            // The second triangle fills the rest of the segment and keeps the first one's
+            // winding, so both face the camera.
+            triangles.Add((i + 1) % arrayLength);
+            triangles.Add(innerA);
             triangles.Add(arrayLength + (i + 1) % arrayLength);
-            triangles.Add(outerA + arrayLength);
         }
         return triangles.ToArray();
     }

@@ -24,7 +24,12 @@ public class BoomerangCollisionHandler : MonoBehaviour
 
     private void MoveBack()
     {
-        // Turns the boomerang toward the thrower while keeping its current speed.
+        // Turns the boomerang toward the thrower while keeping its current speed; one with no
+        // thrower keeps its course.
+        if (initiator.thrower == null)
+        {
+            return;
+        }
         rb.velocity = (initiator.thrower.transform.position - transform.position).normalized * rb.velocity.magnitude;
         return;
     }

@@ -12,7 +12,7 @@ public class CoroutineUtilities
     {
         float initial_time = Time.time;
         float progress = (Time.time - initial_time) / duration_sec;
-        while (progress < 1)
+        while (duration_sec > 0 && progress < 1)
         {
             // Progress can go past 1 on the last frame, and the Lerp clamps it, for example 1.2 is
             // treated as 1.

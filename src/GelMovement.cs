@@ -67,7 +67,7 @@ public class GelMovement : MonoBehaviour {
 
 			//if any randoms are possible, pick from them
 			if (possibleDirectionsList.Count() > 0) {
-				var randomIndex = new System.Random().Next(0, possibleDirectionsList.Count());
+				var randomIndex = UnityEngine.Random.Range(0, possibleDirectionsList.Count());
 				dirPicked = possibleDirectionsList[randomIndex];
 			} else {
 				dirPicked = Util.Direction.Stop;

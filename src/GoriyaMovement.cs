@@ -69,9 +69,9 @@ public class GoriyaMovement : MonoBehaviour {
 		yield return gridMover.Reposition();
 		while (true) {
 			if (moving) {
-				// Next(0, 3) is 0 one time in three, so an unblocked goriya turns at about a third
+				// Range(0, 3) is 0 one time in three, so an unblocked goriya turns at about a third
 				// of arrivals.
-				if (prober.DirectionBlocked(currentDirection) || (gridMover.arrived && new System.Random().Next(0, 3) == 0)) {
+				if (prober.DirectionBlocked(currentDirection) || (gridMover.arrived && UnityEngine.Random.Range(0, 3) == 0)) {
 					DecideDirection();
 					directionRecorder.ChangeDirection(currentDirection);
 					UpdateAnimationDir();
@@ -141,7 +141,7 @@ public class GoriyaMovement : MonoBehaviour {
 
 			//if any randoms are possible, pick from them
 			if (possibleDirectionsList.Count() > 0) {
-				var randomIndex = new System.Random().Next(0, possibleDirectionsList.Count());
+				var randomIndex = UnityEngine.Random.Range(0, possibleDirectionsList.Count());
 				dirPicked = possibleDirectionsList[randomIndex];
 			} else {
 				//could try to decide to go backwards during original blocked

@@ -14,7 +14,8 @@ public class Room5DoorTrigger : MonoBehaviour
     }
     
     void OnTriggerEnter(Collider other) {
-        // This object is not destroyed here, so entering again calls EnterRoom5 again.
+        // This object is not destroyed here, so entering again calls EnterRoom5 again, which
+        // returns once the room has been entered.
         if (other.tag == "player") {
             room5Logic.EnterRoom5();
         }

@@ -83,6 +83,11 @@ public class Room5Logic : MonoBehaviour
     
     public void EnterRoom5() 
     {
+        // The door trigger stays, so walking through it again must not start the room again.
+        if (in_room5)
+        {
+            return;
+        }
         CustomBooerangThrower customBoomerangThrower = customPlayer.GetComponent<CustomBooerangThrower>();
         customBoomerangThrower.UnlockWildMode();
         StartCoroutine(BlinkWildMode());

@@ -101,6 +101,7 @@ public class Room6Logic : MonoBehaviour
         {
             Destroy(wallInst);
         }
+        customPlayerDestroyer.Destroyed -= OnPlayerDie;
         Debug.Log("You win!");
     }
 

@@ -92,7 +92,7 @@ public class StalfosMovement : MonoBehaviour {
 
 			//if any randoms are possible, pick from them
 			if (possibleDirectionsList.Count() > 0) {
-				var randomIndex = new System.Random().Next(0, possibleDirectionsList.Count());
+				var randomIndex = UnityEngine.Random.Range(0, possibleDirectionsList.Count());
 				dirPicked = possibleDirectionsList[randomIndex];
 			} else {
 				//could try to decide to go backwards during original blocked

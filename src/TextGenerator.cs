@@ -144,7 +144,7 @@ public class TextGenerator : MonoBehaviour
     public IEnumerator RenderText(string text, float start_x_pos, float start_y_pos, float write_speed)
     {
         // first, cast the string to all uppercase
-        text = text.ToUpper();
+        text = text.ToUpperInvariant();
 
         // have a position marker to denote where to place new characters
         Vector3 pos = new Vector3(start_x_pos, start_y_pos, 0);

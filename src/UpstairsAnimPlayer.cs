@@ -25,7 +25,9 @@ public class UpstairsAnimPlayer : MonoBehaviour
     public IEnumerator StartPlaying()
     {
 
-        // Removes the placeholder child so GameObject.Find and the rebind pick up the real player.
+        // Removes the placeholder child so GameObject.Find and the rebind pick up the real player;
+        // Destroy waits for the frame's end, so it is hidden from GameObject.Find at once.
+        transform.Find("CustomPlayer").gameObject.SetActive(false);
         Destroy(transform.Find("CustomPlayer").gameObject);
 
         animator = GetComponent<Animator>();

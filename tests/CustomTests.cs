@@ -243,6 +243,14 @@ public class ArenaTests
         StandIn.Frame();
         Assert.Null(Host.Find("Room5Walls(Clone)"));
         Assert.Empty(Named("TargetBullet(Clone)"));
+
+        // Walking back out west through the door trigger does not start the room again.
+        player.transform.position = new Vector3(18, 5, 0);
+        Host.Hold(KeyCode.LeftArrow, 1.5f);
+        StandIn.Run(5);
+        Assert.True(player.transform.position.x < 15);
+        Assert.Equal(new Vector3(23.5f, 5, -10), Host.Find("Main Camera").transform.position);
+        Assert.Empty(Named("Target(Clone)"));
     }
 
     [Fact]
@@ -330,6 +338,14 @@ public class BossAndEndTests
         Host.Hold(KeyCode.RightArrow, 3);
         Assert.True(Host.Find<Text>("Win").enabled);
         Assert.Contains("triforce_collection_sound_clip", StandIn.Sounds);
+
+        // A death after the win brings back neither the boss nor the column.
+        Host.Find<DamageStunTrigger>("Bullet").health_change = -200;
+        var last = Object.Instantiate(Host.Find("Bullet"), player.transform.position, Quaternion.identity);
+        StandIn.Run(2.5f);
+        Assert.False(last);
+        Assert.Null(Host.Find("CustomAqua(Clone)"));
+        Assert.Null(Host.Find("WallColumn(Clone)"));
     }
 
     [Fact]

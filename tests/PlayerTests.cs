@@ -165,6 +165,22 @@ public class AltWeaponTests
         Host.Tap(KeyCode.Z);
         Host.Tap(KeyCode.Z);
         Assert.Equal(2, System.Array.FindAll(GameObject.FindGameObjectsWithTag("Untagged"), o => o.name == "BombWeaponPrefab(Clone)").Length);
+
+        // The hollow display: every triangle winds clockwise, as the filled fan does, so none is
+        // culled, and together they cover the ring between the two polygons once.
+        bombs.isFilled = false;
+        bombs.centerRadius = 1;
+        Host.Tap(KeyCode.Z);
+        float area = 0;
+        for (int i = 0; i < mesh.triangles.Length; i += 3)
+        {
+            Vector3 a = mesh.vertices[mesh.triangles[i]], b = mesh.vertices[mesh.triangles[i + 1]], c = mesh.vertices[mesh.triangles[i + 2]];
+            float cross = (b.x - a.x) * (c.y - a.y) - (b.y - a.y) * (c.x - a.x);
+            Assert.True(cross < 0);
+            area -= cross / 2;
+        }
+        int sides = bombs.polygonSides;
+        Assert.Equal(sides * Mathf.Sin(2 * Mathf.PI / sides) / 2 * (bombs.polygonRadius * bombs.polygonRadius - 1), area, 3);
     }
 
     [Fact]
@@ -185,6 +201,24 @@ public class AltWeaponTests
         StandIn.Run(1f);
         Assert.False(boomerang);
         Assert.False(inventory.boomerang_thrown);
+
+        // One sent with no thrower marks its first enemy as the turn, with no error, and flies on.
+        var errors = new System.IO.StringWriter();
+        var standardError = System.Console.Error;
+        System.Console.SetError(errors);
+        try
+        {
+            var stray = Object.Instantiate(Host.Find("PlayerBoomerang"), new Vector3(40, 2, 0), Quaternion.identity);
+            stray.GetComponent<IProjectileInitable>().InitProjectile(1, 0, null);
+            StandIn.Run(0.3f);
+            Assert.True(stray.GetComponent<BoomerangFlyer>().returning);
+            Assert.Equal(new Vector3(8, 0, 0), stray.GetComponent<Rigidbody>().velocity);
+        }
+        finally
+        {
+            System.Console.SetError(standardError);
+        }
+        Assert.Equal("", errors.ToString());
 
         StandIn.Run(2f);
         enemy.health = enemy.max_health = 1;

@@ -61,6 +61,13 @@ public class RoomTests
         StandIn.Frame();
         Assert.Equal(new Vector3(56, 5, 0), Host.Find("KeyPrefabHeld(Clone)").transform.position);
         Assert.Single(StandIn.Sounds, "item_jingle_sound_clip");
+
+        // Transition times below zero move player and camera back at once.
+        var transition = player.GetComponent<RoomTransition>();
+        transition.player_transition_time = transition.camera_transition_time = -1;
+        Scripts.Slide(player, KeyCode.LeftArrow);
+        Assert.False(player.GetComponent<Collider>().isTrigger);
+        Assert.Equal(new Vector3(39.5f, 5, -10), camera.position);
     }
 
     [Fact]
