@@ -136,8 +136,7 @@ public class ArrowKeyMovement : MonoBehaviour, IStunnable
         ReviseOrthogonal(h_input, last_h_input, x, revise_speed, ref h_velocity);
         ReviseOrthogonal(v_input, last_v_input, y, revise_speed, ref v_velocity);
 
-        Vector2 to_return = new Vector2(h_velocity, v_velocity);
-        return to_return;
+        return new Vector2(h_velocity, v_velocity);
     }
 
     public void StunStart(Vector2 knockback_force)

@@ -28,7 +28,7 @@ public class DamageStunTrigger : MonoBehaviour, IDamageDealable
         if (active){
             if (other.tag == target_tag)
             {
-                Vector2 knockoutDir = (Vector2)(other.transform.position - transform.position).normalized;
+                Vector2 knockoutDir = (other.transform.position - transform.position).normalized;
                 DamageTaker damageTaker = other.GetComponent<DamageTaker>();
                 HealthManager healthManger = other.GetComponent<HealthManager>();
                 

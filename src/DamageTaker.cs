@@ -96,7 +96,7 @@ public class DamageTaker : MonoBehaviour
             // Zero damage, as from a boomerang, still stuns but plays no hit animation and does
             // not change health.
             if (damage > 0){
-                if (TryGetComponent(out WallMasterCollider cloak)) 
+                if (TryGetComponent(out WallMasterCollider _)) 
                 {
                     transform.parent.GetComponent<Animator>().SetTrigger("hit");
                 }

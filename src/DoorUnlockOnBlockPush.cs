@@ -12,7 +12,6 @@ public class DoorUnlockOnBlockPush : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        PushableBlock pb = block.GetComponent<PushableBlock>();
     }
 
     // Update is called once per frame

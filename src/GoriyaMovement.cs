@@ -39,7 +39,7 @@ public class GoriyaMovement : MonoBehaviour {
 	private void ShootBoomerang() 
 	{
 		GameObject boomerang = Instantiate(boomerangPrefab, transform.position, Quaternion.identity);
-		boomerang.GetComponent<IProjectileInitable>().InitProjectile((float)directionRecorder.h_axis, (float)directionRecorder.v_axis, this.gameObject);
+		boomerang.GetComponent<IProjectileInitable>().InitProjectile(directionRecorder.h_axis, directionRecorder.v_axis, this.gameObject);
 
 		var boomerangDestroyer = boomerang.GetComponent<BoomerangDestroyer>();
 		// Returning or destroying the boomerang clears boomerang_thrown, which ends the wait in
@@ -61,8 +61,8 @@ public class GoriyaMovement : MonoBehaviour {
 	}
 
 	private void UpdateAnimationDir() {
-		animator.SetFloat("h_axis", (float)directionRecorder.h_axis);
-		animator.SetFloat("v_axis", (float)directionRecorder.v_axis);
+		animator.SetFloat("h_axis", directionRecorder.h_axis);
+		animator.SetFloat("v_axis", directionRecorder.v_axis);
 	}
 
 	private IEnumerator Move() {

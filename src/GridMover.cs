@@ -139,9 +139,7 @@ public class GridMover : MonoBehaviour, IStunnable
 
     public void StunStart(Vector2 knockback_force)
     {
-        GoriyaMovement goriyaComponent;
-        bool isGoriya = TryGetComponent<GoriyaMovement>(out goriyaComponent);
-        if (isGoriya)
+        if (TryGetComponent<GoriyaMovement>(out _))
         {
             GetComponent<Animator>().SetBool("moving", false);
         }
@@ -155,9 +153,7 @@ public class GridMover : MonoBehaviour, IStunnable
 
     public void StunStop()
     {
-        GoriyaMovement goriyaComponent;
-        bool isGoriya = TryGetComponent<GoriyaMovement>(out goriyaComponent);
-        if (isGoriya)
+        if (TryGetComponent<GoriyaMovement>(out _))
         {
             GetComponent<Animator>().SetBool("moving", true);
         }

@@ -67,7 +67,6 @@ public class WarpToBowRoom : MonoBehaviour
 		float initial_time = Time.time;
 		float progress = (Time.time - initial_time) / duration_sec;
 		Color base_color = sr.color;
-		Color new_color = new Color(base_color.r, base_color.g, base_color.b, base_color.a);
 		while (progress < 1f){
 			progress = (Time.time - initial_time) / duration_sec;
 			// The last frame's progress can go past 1, so the alpha is clamped.
@@ -83,8 +82,6 @@ public class WarpToBowRoom : MonoBehaviour
 		float initial_time = Time.time;
 		float progress = (Time.time - initial_time) / duration_sec;
 		Color base_color = sr.color;
-
-		Color new_color = new Color(base_color.r, base_color.g, base_color.b, base_color.a);
 		while (progress < 1f){
 			progress = (Time.time - initial_time) / duration_sec;
 			// Fades down from the starting alpha. Starting at 1, a progress of 0.4 gives an alpha
