@@ -72,16 +72,16 @@ public class BombWeapon : MonoBehaviour
 
     private void DrawHollow(int sides, float outerRadius, float innerRadius)
     {
-        List<Vector3> pointsOuter = new List<Vector3>();
-        List<Vector3> pointsInner = GetCircumferencePoints(sides, outerRadius);
-        pointsOuter.AddRange(pointsInner);
+        List<Vector3> points = new List<Vector3>();
+        List<Vector3> ring = GetCircumferencePoints(sides, outerRadius);
+        points.AddRange(ring);
 
-        pointsInner = GetCircumferencePoints(sides, innerRadius);
-        pointsOuter.AddRange(pointsInner);
+        ring = GetCircumferencePoints(sides, innerRadius);
+        points.AddRange(ring);
 
         // The outer ring comes first and the inner ring second, so index i + sides is the inner
         // point matching outer point i, which DrawHollowTriangles relies on.
-        polygonPoints = pointsOuter.ToArray();
+        polygonPoints = points.ToArray();
         polygonTriangles = DrawHollowTriangles(polygonPoints);
 
         mesh.Clear();

@@ -33,25 +33,25 @@ public class Collector : MonoBehaviour
     /// </summary>
     private void OnTriggerEnter(Collider other)
     {
-        GameObject gameObject = other.gameObject;
-        if(gameObject.tag == "collectible_heart")
+        GameObject pickup = other.gameObject;
+        if(pickup.tag == "collectible_heart")
         {
             // A heart collected at full health is still used up, but it gives nothing.
             if(!healthManager.FullHealth())
             {
                 healthManager.AlterHealth(1f);
             }
-            Destroy(gameObject);
+            Destroy(pickup);
             // The sound plays at the camera's position so it is heard at full volume wherever the
             // pickup was.
             AudioSource.PlayClipAtPoint(heart_collection_sound_clip, Camera.main.transform.position);
         }
-        else if (gameObject.tag == "rupee")
+        else if (pickup.tag == "rupee")
         {
             inventory.rupee_count += 1;
-            Destroy(gameObject);
+            Destroy(pickup);
             AudioSource.PlayClipAtPoint(rupee_collection_sound_clip, Camera.main.transform.position);
-        }else if (gameObject.tag == "collectible_bomb")
+        }else if (pickup.tag == "collectible_bomb")
         {
             inventory.has_bomb = true;
             inventory.bomb_count += 1;
@@ -65,15 +65,15 @@ public class Collector : MonoBehaviour
                 // the UI is updated here.
                 player_weapon_control.UpdateWeaponUI();
             }
-            Destroy(gameObject);
+            Destroy(pickup);
             AudioSource.PlayClipAtPoint(bomb_collection_sound_clip, Camera.main.transform.position);
-        }else if (gameObject.tag == "key")
+        }else if (pickup.tag == "key")
         {
             inventory.KeyCount += 1;
-            Destroy(gameObject);
+            Destroy(pickup);
             AudioSource.PlayClipAtPoint(key_collection_sound_clip, Camera.main.transform.position);
         }
-        else if (gameObject.tag == "collectible_boomerang")
+        else if (pickup.tag == "collectible_boomerang")
         {
             inventory.has_boomerang = true;
             if (!inventory.has_alt_weapon)
@@ -82,10 +82,10 @@ public class Collector : MonoBehaviour
                 inventory.current_weapon = weapons.boomerang;
                 player_weapon_control.UpdateWeaponUI();
             }
-            Destroy(gameObject);
+            Destroy(pickup);
             AudioSource.PlayClipAtPoint(boomerang_collection_sound_clip, Camera.main.transform.position);
         }
-        else if (gameObject.tag == "collectible_bow")
+        else if (pickup.tag == "collectible_bow")
         {
             inventory.has_bow = true;
             if (!inventory.has_alt_weapon)
@@ -94,12 +94,12 @@ public class Collector : MonoBehaviour
                 inventory.current_weapon = weapons.bow;
                 player_weapon_control.UpdateWeaponUI();
             }
-            Destroy(gameObject);
+            Destroy(pickup);
             AudioSource.PlayClipAtPoint(bow_collection_sound_clip, Camera.main.transform.position);
         }
-        else if (gameObject.tag == "collectible_triforce")
+        else if (pickup.tag == "collectible_triforce")
         {
-            Destroy(gameObject);
+            Destroy(pickup);
             AudioSource.PlayClipAtPoint(triforce_collection_sound_clip, Camera.main.transform.position);
         }
     }

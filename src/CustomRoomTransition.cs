@@ -51,9 +51,9 @@ public class CustomRoomTransition : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        string name = other.name;
+        string door_name = other.name;
         // Any collider not named like a door is ignored.
-        if (!doorToCameraDisp.ContainsKey(name)) {
+        if (!doorToCameraDisp.ContainsKey(door_name)) {
 	        return;
         }
 
@@ -63,15 +63,15 @@ public class CustomRoomTransition : MonoBehaviour
         {
 	        // Calls the boomerang back so it does not stay behind in the old room.
 	        GetComponent<CustomBooerangThrower>().RetrieveBoomerang();
-	        StartCoroutine(WaitForPlayerToTransition(doorToPlayerDisp[name]));
-	        StartCoroutine(WaitForCameratoTransition(doorToCameraDisp[name]));
+	        StartCoroutine(WaitForPlayerToTransition(doorToPlayerDisp[door_name]));
+	        StartCoroutine(WaitForCameratoTransition(doorToCameraDisp[door_name]));
 	        if (other.gameObject.transform.parent.gameObject.GetComponent<RoomBase>() != null) {
-		        other.gameObject.transform.parent.gameObject.GetComponent<RoomBase>().ExitRoom(name);
+		        other.gameObject.transform.parent.gameObject.GetComponent<RoomBase>().ExitRoom(door_name);
 	        }
         }
         else {
 	        if (other.gameObject.transform.parent.gameObject.GetComponent<RoomBase>() != null) {
-		        other.gameObject.transform.parent.gameObject.GetComponent<RoomBase>().EnterRoom(name);
+		        other.gameObject.transform.parent.gameObject.GetComponent<RoomBase>().EnterRoom(door_name);
 	        }
         }
     }

@@ -28,26 +28,26 @@ public class DamageStunTrigger : MonoBehaviour, IDamageDealable
         if (active){
             if (other.tag == target_tag)
             {
-                Vector2 knockoutDir = (other.transform.position - transform.position).normalized;
+                Vector2 knockbackDir = (other.transform.position - transform.position).normalized;
                 DamageTaker damageTaker = other.GetComponent<DamageTaker>();
-                HealthManager healthManger = other.GetComponent<HealthManager>();
+                HealthManager healthManager = other.GetComponent<HealthManager>();
                 
                 if (damageTaker == null)
                 {
                     // Colliders on child objects fall back to the parent's components.
                     damageTaker = other.transform.parent.GetComponent<DamageTaker>();
-                    healthManger = other.transform.parent.GetComponent<HealthManager>();
+                    healthManager = other.transform.parent.GetComponent<HealthManager>();
                 }
 
                 // A boomerang only stuns enemies with more than 1 max health, with no damage and
                 // no knockback.
-                if (is_boomerang && healthManger.max_health > 1 && target_tag != "player")
+                if (is_boomerang && healthManager.max_health > 1 && target_tag != "player")
                 {
                     damageTaker.StartTryingTakingDamage(0, Vector2.zero);
                 }
                 else 
                 {
-                    damageTaker.StartTryingTakingDamage(-health_change, knockoutDir);
+                    damageTaker.StartTryingTakingDamage(-health_change, knockbackDir);
                 }
                 
             }
