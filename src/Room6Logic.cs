@@ -110,7 +110,7 @@ public class Room6Logic : MonoBehaviour
         customPlayerDestroyer.Destroyed += OnPlayerDie;
         // Sets maximum health to 200 for this room and fills health to match.
         healthManager.max_health = 200f;
-        healthManager.SetHealth(200f);
+        healthManager.SetHealth(healthManager.max_health);
         StartLevel();
     }
 
